@@ -186,7 +186,7 @@ namespace Kiosco.Negocios
                         {
                             // The header fields are read from the joined rows, so they repeat on
                             // every line row.
-                            if (dr.HasRows)
+                            if (dr.Read())
                             {
                                 objVenta.ClienteId = Convert.ToString(dr["ClienteId"]);
                                 objVenta.Id = Convert.ToInt32(dr["Id"]);
@@ -207,7 +207,7 @@ namespace Kiosco.Negocios
 
                                 // cont follows the position in Items, so that each new item can be
                                 // completed by index right after it is added.
-                                while (dr.Read())
+                                do
                                 {
                                     objProducto = new Producto(Convert.ToString(dr["articuloid"]), "-", Convert.ToDouble(dr["precio"]), "-", true, 0,
                                         Convert.ToDouble(dr["Cantidad"]), false, 0, 0, 0, 0);
@@ -220,7 +220,7 @@ namespace Kiosco.Negocios
                                     objVenta.Items[cont].Producto.PjeIva = Convert.ToDouble(dr["PjeIva"]);
 
                                      cont++;
-                                }
+                                } while (dr.Read());
                             }
 
                             else
@@ -271,7 +271,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader dr = comando.ExecuteReader())
                         {
-                            if (dr.HasRows)
+                            if (dr.Read())
                             {
                                 idVentaPedido = Convert.ToDouble(dr["id"]);
                             }
@@ -321,7 +321,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader dr = comando.ExecuteReader())
                         {
-                            if (dr.HasRows)
+                            if (dr.Read())
                             {
                                 idVentaPedido = Convert.ToDouble(dr["id"]);
                             }
@@ -390,7 +390,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader dr = comando.ExecuteReader())
                         {
-                            if (dr.HasRows)
+                            if (dr.Read())
                             {
                                 objVenta.ClienteId = Convert.ToString(dr["ClienteId"]);
                                 objVenta.Id = Convert.ToInt32(dr["Id"]);
@@ -410,7 +410,7 @@ namespace Kiosco.Negocios
                                 objVenta.Cae = Convert.ToString(dr["Cae"]);
 
 
-                                while (dr.Read())
+                                do
                                 {
                                     // A line that fails to convert is skipped and the remaining
                                     // lines still load. cont only advances after every field of
@@ -436,7 +436,7 @@ namespace Kiosco.Negocios
                                     {
 
                                     }
-                                }
+                                } while (dr.Read());
                             }
 
 
@@ -510,7 +510,7 @@ namespace Kiosco.Negocios
                         comando.CommandText = cmd;
                         comando.Parameters.AddWithValue("@Numero", venta.Numero);                      
                         comando.Parameters.AddWithValue("@EnProceso", venta.EnProceso);
-                        comando.Parameters.AddWithValue("@FechaComprobante", venta.FechaComprobante);
+                        comando.Parameters.AddWithValue("@fechaComprobante", venta.FechaComprobante);
                         comando.Parameters.AddWithValue("@total", venta.Total(venta));
                         comando.Parameters.AddWithValue("@UsuarioId", venta.UsuarioId);
 
@@ -521,7 +521,7 @@ namespace Kiosco.Negocios
                         if (venta.Codigo == 0)
                             venta.Codigo = Convert.ToInt32(venta.Id);
                         comando.Parameters.AddWithValue("@codigo", venta.Id);
-                        comando.Parameters.AddWithValue("@ClienteId", venta.ClienteId);
+                        comando.Parameters.AddWithValue("@Clienteid", venta.ClienteId);
                         comando.Parameters.AddWithValue("@ListaPrecioId", venta.ListaPrecioId);
                         comando.Parameters.AddWithValue("@MontoExento", venta.MontoExento);
                         comando.Parameters.AddWithValue("@MontoGravado", venta.MontoGravado);
@@ -570,7 +570,7 @@ namespace Kiosco.Negocios
                             comando.Parameters.AddWithValue("@PjeDescuento", item.Producto.PjeDescuento);
 
                             comando.Parameters.AddWithValue("@costo", item.Producto.Costo);
-                            comando.Parameters.AddWithValue("@Iva", item.Producto.Iva);
+                            comando.Parameters.AddWithValue("@iva", item.Producto.Iva);
                             comando.Parameters.AddWithValue("@PjeIva", item.Producto.PjeIva);
                             comando.Parameters.AddWithValue("@Nombre", item.Producto.Nombre);
                             comando.Parameters.AddWithValue("@stock", item.Producto.Stock);
@@ -667,7 +667,7 @@ namespace Kiosco.Negocios
                         comando.Parameters.AddWithValue("@pVentaId", venta.Id);
                     }
 
-                    comando.Parameters.AddWithValue("@pCae", venta.Cae);
+                    comando.Parameters.AddWithValue("@pcae", venta.Cae);
                     comando.Parameters.AddWithValue("@FechaRegistro", venta.FechaRegistro);
 
                     comando.ExecuteNonQuery();
@@ -705,7 +705,7 @@ namespace Kiosco.Negocios
 
                         using (SQLiteDataReader dr = comando.ExecuteReader())
                         {
-                            if (dr.HasRows)
+                            if (dr.Read())
                             {
                                 objVenta.Codigo = Convert.ToInt32(dr["Id"]);
                             }
@@ -822,7 +822,7 @@ namespace Kiosco.Negocios
                             cmdOrdenTrabajo = "Update articulos set stock = stock + @Cantidad where id=@articuloid";
                             comando.CommandText = cmdOrdenTrabajo;
                             comando.Parameters.AddWithValue("@Cantidad", item.Producto.Cantidad);
-                            comando.Parameters.AddWithValue("@ArticuloId", item.Producto.Id);
+                            comando.Parameters.AddWithValue("@articuloid", item.Producto.Id);
                             comando.ExecuteNonQuery();
                         }
 

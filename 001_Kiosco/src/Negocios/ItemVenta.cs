@@ -73,15 +73,13 @@ namespace Kiosco.Negocios
         /// </summary>
         public double CalcularTotal(Venta mVenta)
         {
-            // This writes the negated price back to the product, so each call with ComprobanteTipo
-            // 2 flips the sign again. A second call returns a positive total, and any later read
-            // of Producto.Precio sees the flipped value.
+            // A credit note (ComprobanteTipo 2) negates the price used here, not the product's.
+            double precio = Math.Round(Producto.Precio, 3);
             if (mVenta.ComprobanteTipo == 2)
-                Producto.Precio = Producto.Precio * -1d;
+                precio = precio * -1d;
 
             // Example: price 10.0004, quantity 3, discount 10 gives 10 * 3 * 0.9 = 27. Under "B"
             // that is returned as 27.00; otherwise VAT 21 makes it 32.67.
-            double precio = Math.Round(Producto.Precio, 3);
             double subtotal = precio * Producto.Cantidad * (1d - producto.PjeDescuento / 100d);
 
             if (mVenta.Formulario == "B")

@@ -287,7 +287,8 @@ namespace Kiosco.Negocios
                 foreach (DataRow objDataRow in objDataTable.Rows)
                 {
                     // When the list shows its discount, the base price is kept and the factor is
-                    // passed on as the discount; a nonzero special price replaces the base price.
+                    // passed on as the discount percentage; a nonzero special price replaces the
+                    // base price.
                     if (Convert.ToInt32(objDataRow["PjeDtoVisible"]) == 1)
                     {
                         if (pPrecioespecial != 0)
@@ -298,7 +299,7 @@ namespace Kiosco.Negocios
                         if (Convert.ToDouble(objDataRow["FactorPrecio"]) == 0)
                             Descuento = 0;
                         else
-                            Descuento = Math.Round(Convert.ToDouble(objDataRow["FactorPrecio"]), 2);
+                            Descuento = Math.Round((1 - Convert.ToDouble(objDataRow["FactorPrecio"])) * 100, 2);
 
 
                     }
@@ -314,13 +315,12 @@ namespace Kiosco.Negocios
                         }
                         else
                         {
-                            // With a hidden discount and a list entry, the price here is the
-                            // factor itself, unlike the EAN and DUN lookups, which multiply price
-                            // by factor.
+                            // With a hidden discount and a list entry, the factor is applied to
+                            // the price, as in the EAN and DUN lookups.
                             if (pPrecioespecial != 0)
                                 Precio = pPrecioespecial;
                             else
-                                Precio = Math.Round(Convert.ToDouble(objDataRow["FactorPrecio"]), 2);
+                                Precio = Math.Round(Convert.ToDouble(objDataRow["Precio"]) * Convert.ToDouble(objDataRow["FactorPrecio"]), 2);
                         }
 
 

@@ -330,15 +330,13 @@ namespace Kiosco.Negocios
         public double SubTotales(Negocios.Venta pVentaActual)
         {
             double total = 0;
-            double ParcialExento = 0;
-            double Parcial = 0;
             double MontoIvaInscripto = 0;
             foreach (ItemVenta item in Items)
             {
+                double ParcialExento = 0;
+                double Parcial = 0;
                 if (item.Producto.PjeIva != 0)
                 {
-                    // Parcial and ParcialExento keep their last values across iterations, and both
-                    // are added on every pass.
                     Parcial = Math.Round(item.Producto.Cantidad * item.Producto.Precio * (1 - (item.Producto.PjeDescuento / 100)) * (1 - (pVentaActual.PjeBonificacion / 100)), 2);
                     // On form B, the VAT amount subtracted is a local that stays at zero.
                     if (pVentaActual.Formulario == "B")
@@ -382,8 +380,7 @@ namespace Kiosco.Negocios
 
         /// <summary>
         /// Only the VAT flag of the product decides which costs count, and cost is rounded to a
-        /// whole number. The field keeps its last value, so an item that doesn't match adds the
-        /// previous item's cost again.
+        /// whole number.
         /// </summary>
         public double CostosGravados()
         {
@@ -395,8 +392,8 @@ namespace Kiosco.Negocios
                 if (item.Producto.PjeIva > 0)
                 {
                     mCostoGravado = mMontoCostoGravado + Math.Round(item.Producto.Cantidad * item.Producto.Costo);
+                    total += mCostoGravado;
                 }
-                total += mCostoGravado;
             }
             return total;
         }
@@ -411,14 +408,14 @@ namespace Kiosco.Negocios
                 if (item.Producto.PjeIva == 0)
                 {
                     mCostoExento = mMontoCostoGravado + Math.Round(item.Producto.Cantidad * item.Producto.Costo);
+                    total += mCostoExento;
                 }
-                total += mCostoExento;
             }
             return total;
         }
 
         /// <summary>
-        /// Adds the MontoExento property once per exempt item, not a per-item amount.
+        /// Sums each exempt line amount; the field keeps the last one.
         /// </summary>
         public double MontosExentos(Negocios.Venta pVentaActual)
         {
@@ -428,6 +425,7 @@ namespace Kiosco.Negocios
             {
                 if (item.Producto.PjeIva == 0)
                 {
+                    mMontoExento = Math.Round(item.Producto.Cantidad * item.Producto.Precio * (1 - (item.Producto.PjeDescuento / 100)), 2);
                     ParcialExento += MontoExento;
                 }
             }
