@@ -148,18 +148,15 @@ public class N_ListaPrecios
 
     }
 
-    /// <summary>
-    /// Always returns 0 whatever the brand id.
-    /// </summary>
     public double GetMarcasDescuento(String MarcaId)
     {
-        return 0;
+        return new Kiosco.Datos.D_ListaPrecios().GetMarcasDescuento(MarcaId);
 
     }
 
     public double GetMarcasRentabilidad(String MarcaId)
     {
-        return 0;
+        return new Kiosco.Datos.D_ListaPrecios().GetMarcasRentabilidad(MarcaId);
 
     }
 

@@ -41,7 +41,7 @@ namespace Kiosco.Datos
                 aCubrir -= importe;
                 aplicados.Rows.Add(deuda["CompDocTipo"], deuda["CompDocId"], importe);
             }
-            GrabarRecibo(Convert.ToInt32(cobro["ClienteId"]), pUsuarioId, pCajaRegistroId, pFechaCobro, pFechaVencimiento, pdblImporte,
+            GrabarRecibo(Convert.ToInt32(cobro["ClienteId"]), pUsuarioId, pCajaRegistroId, pFechaCobro, DateTime.Now, pFechaVencimiento, pdblImporte,
                 pdblPesos, pCobro.Percepciones, pdblSaldo, Convert.ToString(cobro["Observaciones"]), aplicados);
         }
 
@@ -52,7 +52,7 @@ namespace Kiosco.Datos
         public void Finalizar(DataTable pDTCompIncluidos, int plngCliente, int pintUsuario, int plngCajaRegistro, double pdblImporteCobro,
             double pdblSaldo, DateTime FechaRegistro, DateTime FechaComprobante)
         {
-            GrabarRecibo(plngCliente, pintUsuario, plngCajaRegistro, FechaComprobante, FechaRegistro, pdblImporteCobro,
+            GrabarRecibo(plngCliente, pintUsuario, plngCajaRegistro, FechaComprobante, FechaRegistro, FechaRegistro, pdblImporteCobro,
                 pdblImporteCobro, 0, pdblSaldo, "", pDTCompIncluidos);
         }
 
@@ -92,7 +92,7 @@ namespace Kiosco.Datos
             return dt;
         }
 
-        private static void GrabarRecibo(int clienteId, int usuarioId, int cajaRegistroId, DateTime fechaComprobante, DateTime fechaVencimiento,
+        private static void GrabarRecibo(int clienteId, int usuarioId, int cajaRegistroId, DateTime fechaComprobante, DateTime fechaRegistro, DateTime fechaVencimiento,
             double importe, double pesos, double percepciones, double saldo, string observaciones, DataTable aplicados)
         {
             int cobroId;
@@ -109,7 +109,7 @@ namespace Kiosco.Datos
                     using (SQLiteCommand comando = D_Entidades.Comando(con, sql, new
                     {
                         ClienteId = clienteId, UsuarioId = usuarioId, CajaRegistroId = cajaRegistroId, FechaComprobante = fechaComprobante,
-                        FechaRegistro = DateTime.Now, FechaVencimiento = fechaVencimiento, Importe = importe, Pesos = pesos,
+                        FechaRegistro = fechaRegistro, FechaVencimiento = fechaVencimiento, Importe = importe, Pesos = pesos,
                         Percepciones = percepciones, Saldo = saldo, Observaciones = observaciones
                     }))
                     {

@@ -1,3 +1,5 @@
+using System;
+
 namespace Kiosco.Datos
 {
     /// <summary>
@@ -84,6 +86,22 @@ namespace Kiosco.Datos
                 on conflict (ArticuloId) do update set Nombre = excluded.Nombre, Cantidad = excluded.Cantidad,
                 Descuento = excluded.Descuento, Rentabilidad = excluded.Rentabilidad";
             D_Entidades.Ejecutar(sql, new { ArticuloId = lngArticulo, Nombre = nombre, Cantidad = Cantidad, Descuento = dblDescuento, Rentabilidad = dblRentabilidad });
+        }
+
+        /// <summary>
+        /// El descuento guardado de la marca (0 si no existe).
+        /// </summary>
+        public double GetMarcasDescuento(string MarcaId)
+        {
+            return Convert.ToDouble(D_Entidades.Escalar("select Descuento from Marcas where codigomarca = @Codigo", new { Codigo = MarcaId }));
+        }
+
+        /// <summary>
+        /// La rentabilidad guardada de la marca (0 si no existe).
+        /// </summary>
+        public double GetMarcasRentabilidad(string MarcaId)
+        {
+            return Convert.ToDouble(D_Entidades.Escalar("select Rentabilidad from Marcas where codigomarca = @Codigo", new { Codigo = MarcaId }));
         }
 
         private static void GrabarMarca(string valores, string codigo, string marca, double descuento, double rentabilidad)

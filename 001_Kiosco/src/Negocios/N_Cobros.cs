@@ -78,9 +78,6 @@ namespace Kiosco.Negocios
         public void AgregarComprobante(int pintComprobanteTipo, double pdblComprobante, double pcurImporte)
         {
             bool BlValido = true;
-            // Inicializar resets the table, so it only ever holds the comprobante added by the
-            // latest call.
-            Inicializar();
             if (BlValido == true)
             {
                 DataRow funcRow = mDTCompIncluidos.NewRow();
@@ -404,8 +401,8 @@ namespace Kiosco.Negocios
         public void Finalizar(int plngCliente, int pintUsuario, int plngCajaRegistro, double pdblImporteCobro, double pdblSaldo, DateTime FechaRegistro, DateTime FechaComprobante)
         {
             Kiosco.Datos.D_Cobros objDatos = new Kiosco.Datos.D_Cobros();
-            // Sends the included comprobantes table, which Inicializar and AgregarComprobante keep
-            // to at most one row.
+            // Sends the included comprobantes table, which Inicializar clears and
+            // AgregarComprobante fills.
             objDatos.Finalizar(mDTCompIncluidos, plngCliente, pintUsuario, plngCajaRegistro, pdblImporteCobro, pdblSaldo, FechaRegistro, FechaComprobante);
         }
 

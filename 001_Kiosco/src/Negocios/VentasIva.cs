@@ -27,9 +27,9 @@ namespace Kiosco.Negocios
                 FechaTo = FechaFrom.AddYears(1);
             }
 
-            // Dates are inserted in their current-culture text form, while Generar writes them as
-            // yyyy-MM-dd; the comparison in SQLite is textual.
-            sql = "Select * from VentasIva where Fecha >='" + FechaFrom + "' and Fecha < '" + FechaTo + "'  order by fecha, clienteid";
+            // Dates go in as yyyy-MM-dd HH:mm:ss, as Generar writes them, because the comparison
+            // in SQLite is textual.
+            sql = "Select * from VentasIva where Fecha >='" + FechaFrom.ToString("yyyy-MM-dd HH:mm:ss") + "' and Fecha < '" + FechaTo.ToString("yyyy-MM-dd HH:mm:ss") + "'  order by fecha, clienteid";
             return objBD.GetDTLite(sql);
 
 
@@ -40,7 +40,7 @@ namespace Kiosco.Negocios
             DateTime FechaFrom = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
             DateTime FechaTo = FechaFrom.AddMonths(1);
             DataRow[] result;
-            sql = "Select count(*) from VentasIva where Fecha >='" + FechaFrom + "' and Fecha < '" + FechaTo + "'";
+            sql = "Select count(*) from VentasIva where Fecha >='" + FechaFrom.ToString("yyyy-MM-dd HH:mm:ss") + "' and Fecha < '" + FechaTo.ToString("yyyy-MM-dd HH:mm:ss") + "'";
             result = objBD.GetDTLite(sql).Select();
             if (result.Length > 0 && Convert.ToInt64(result[0][0]) > 0)
             {
