@@ -18,7 +18,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
 using zenviBex.ar.com.eltazo.www;
 using ICSharpCode.SharpZipLib.Core;
-using kiosco;
+using Kiosco;
 using System.Globalization;
 
 
@@ -48,7 +48,7 @@ namespace zenviBex
 
         static string procName = "TRD";
         static string procNameLauncher = "TR";
-        static string ruta = @"c:\Trama\TRD.exe";
+        static string ruta = Path.GetFullPath(@"c:/Trama/TRD.exe");
 
 
 
@@ -56,16 +56,16 @@ namespace zenviBex
         string NombreEjecutable = "TRD";
         string NombreCarpeta = "Trama";
         string NombreBD = "trbd";
-        string NombreRutaXML2 = "http://mirror.example/TR.xml";
-        string NombreRutaXMLBD2 = "http://mirror.example/XmlTextReaderCatalogoTR.xml";
-        string urlLupa2 = "http://mirror.example/TR.zip";
-        string urlBD2 = "http://mirror.example/trbd2.zip";
+        string NombreRutaXML2 = Properties.Settings.Default.NombreRutaXML2;
+        string NombreRutaXMLBD2 = Properties.Settings.Default.NombreRutaXMLBD2;
+        string urlLupa2 = Properties.Settings.Default.urlLupa2;
+        string urlBD2 = Properties.Settings.Default.urlBD2;
 
 
-        string NombreRutaXML = "http://updates.example/TR.xml";
-        string NombreRutaXMLBD = "http://updates.example/XmlTextReaderCatalogoTR.xml";
-        string urlLupa = "http://updates.example/TR.zip";
-        string urlBD = "http://updates.example/trbd2.zip";
+        string NombreRutaXML = Properties.Settings.Default.NombreRutaXML;
+        string NombreRutaXMLBD = Properties.Settings.Default.NombreRutaXMLBD;
+        string urlLupa = Properties.Settings.Default.urlLupa;
+        string urlBD = Properties.Settings.Default.urlBD;
 
 
         public Form2()
@@ -368,7 +368,7 @@ namespace zenviBex
                 WebClient wc = new WebClient();
                 wc.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
                 wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
-                string SALIDA = " C:\\" + NombreCarpeta + "\\" + NombreCatalogoComprimido;
+                string SALIDA = "c://" + NombreCarpeta + "//" + NombreCatalogoComprimido;
 
                 using (Stream stream = wc.OpenRead(urlLupa))
                 {
@@ -413,7 +413,7 @@ namespace zenviBex
                 WebClient wc = new WebClient();
                 wc.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
                 wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
-                string SALIDA = " C:\\" + NombreCarpeta + "\\" + NombreBD + "2.zip";
+                string SALIDA = "c://" + NombreCarpeta + "//" + NombreBD + "2.zip";
 
                 using (Stream stream = wc.OpenRead(urlBD))
                 {
@@ -452,7 +452,7 @@ namespace zenviBex
         {
             try
             {
-                System.Net.IPHostEntry i = System.Net.Dns.GetHostEntry("www.google.com");
+                System.Net.IPHostEntry i = System.Net.Dns.GetHostEntry(Properties.Settings.Default.HostConexion);
                 return true;
             }
             catch
@@ -964,8 +964,8 @@ namespace zenviBex
                 {
                     if (theEntry.Name.IndexOf(".ini") < 0)
                     {
-                        string fullPath = directoryName + "\\" + theEntry.Name;
-                        fullPath = fullPath.Replace("\\ ", "\\");
+                        string fullPath = directoryName + "/" + theEntry.Name;
+                        fullPath = fullPath.Replace("/ ", "/");
                         string fullDirPath = Path.GetDirectoryName(fullPath);
                         if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
 
@@ -1011,7 +1011,7 @@ namespace zenviBex
 
                 try
                 {
-                    UnZipFiles(@"C:\\" + NombreCarpeta + @"\" + NombreBD + "2.zip", @"C:\" + @"\" + NombreCarpeta + @"\", "", true);
+                    UnZipFiles(@"c://" + NombreCarpeta + @"/" + NombreBD + "2.zip", @"c:/" + @"/" + NombreCarpeta + @"/", "", true);
                     URL_DescargaBD = @"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite";
                     localfile.CopyTo(URL_DescargaBD, true);
 
@@ -1037,7 +1037,7 @@ namespace zenviBex
                 FileInfo localfile = new FileInfo(@"c://" + NombreCarpeta + "//" + NombreCatalogoComprimido);
                 if (localfile.Exists)
                 {
-                    Descomprimir(@"C:\\" + NombreCarpeta + @"\" + NombreCatalogoComprimido, @"C:\\" + NombreCarpeta);
+                    Descomprimir(@"c://" + NombreCarpeta + @"/" + NombreCatalogoComprimido, @"c://" + NombreCarpeta);
                     localfile.Delete();
                 }
             }
