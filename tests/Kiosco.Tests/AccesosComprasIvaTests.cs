@@ -55,19 +55,21 @@ namespace Kiosco.Tests
         {
             int cliente = new N_CLientes().Add(new E_Cliente { Nombre = "Ana", RazonSocial = "Ana", Cuit = "27-1" });
             string venta = "insert into VentasPedidos (Numero, FechaComprobante, ClienteId, ComprobanteTipo, Total, MontoGravado, MontoIvaInscripto) values ";
-            objBD.SQLExecuteLite(venta + "(1, '2026-11-03 10:00:00', " + cliente + ", 1, 121, 100, 21)");
+            objBD.SQLExecuteLite(venta + "(1, '2026-11-01 00:30:00', " + cliente + ", 1, 121, 100, 21)");
             objBD.SQLExecuteLite(venta + "(2, '2026-11-30 23:00:00', " + cliente + ", 1, 60.5, 50, 10.5)");
             objBD.SQLExecuteLite(venta + "(3, '2026-11-10 10:00:00', " + cliente + ", 3, 10, 10, 0)");
             objBD.SQLExecuteLite(venta + "(4, '2026-12-01 00:00:00', " + cliente + ", 1, 12.1, 10, 2.1)");
 
+            // Un período con hora del día lee el mes desde las 00:00 del 1.
+            DateTime conHora = noviembre.AddHours(9.5);
             VentasIva libro = new VentasIva();
+            libro.Generar(conHora);
             libro.Generar(noviembre);
-            libro.Generar(noviembre);
-            Assert.True(libro.ExistePeriodo(noviembre));
+            Assert.True(libro.ExistePeriodo(conHora));
             Assert.False(libro.ExistePeriodo(diciembre));
             libro.Generar(diciembre);
 
-            DataTable mes = libro.GetPeriodo(noviembre, true, 0);
+            DataTable mes = libro.GetPeriodo(conHora, true, 0);
             Assert.Equal(2, mes.Rows.Count);
             Assert.Equal("1", mes.Rows[0]["Num_Cpbte"]);
             Assert.Equal("Factura", mes.Rows[0]["Tipo"]);

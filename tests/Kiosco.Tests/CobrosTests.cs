@@ -79,17 +79,17 @@ namespace Kiosco.Tests
             cobros.CambioDeudasLP(0, 0, false, cliente, false);
             cobros.MarcarDesmarcarDeuda(id1);
             cobros.MarcarDesmarcarDeuda(id2);
-            Assert.False(Pagar(120, id2));
+            Assert.False(Pagar(120, id1));
 
             DataTable deudas = cuentas.GetDeudas(cliente);
             Assert.Single(deudas.Rows);
-            Assert.Equal(30, Saldo(id2));
+            Assert.Equal(30, Saldo(id1));
             Assert.Equal(130.0, cajas.GetSaldoCajaUsuario(1));
 
             // El segundo recibo lleva el número siguiente.
             cobros.CambioDeudasLP(0, 0, false, cliente, false);
-            cobros.MarcarDesmarcarDeuda(id2);
-            Pagar(30, id2);
+            cobros.MarcarDesmarcarDeuda(id1);
+            Pagar(30, id1);
             Assert.Equal(2L, cobros.GetRecibos(cliente, "01/01/1900", "2026-11-01").Rows[1]["Numero"]);
             Assert.Equal(0, cuentas.GetDeudas(cliente).Rows.Count);
         }

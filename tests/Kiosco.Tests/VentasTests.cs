@@ -91,7 +91,8 @@ namespace Kiosco.Tests
         public void VentaVaciaNoSeConfirma()
         {
             CatalogoVentasPedidos catalogo = new CatalogoVentasPedidos();
-            Assert.Throws<ArgumentException>(() => catalogo.ConfirmarVenta(catalogo.IniciarVenta(clienteId, 1, 0)));
+            Venta venta = catalogo.IniciarVenta(clienteId, 1, 0);
+            Assert.Throws<ArgumentException>(() => catalogo.ConfirmarVenta(venta));
         }
 
         [Fact]

@@ -15,14 +15,15 @@ namespace Kiosco.Datos
         private const int TipoRecibo = 20;
 
         /// <summary>
-        /// Graba el recibo de las deudas marcadas ("X" en pDTMarcadas). Las deudas se pagan en el
-        /// orden de pDTCtasCtes; si queda saldo (pdblSaldo > 0) queda en la última marcada, y si se
-        /// pagó de más (pdblSaldo negativo) el recibo queda con ese saldo a favor del cliente.
+        /// Graba el recibo de las deudas marcadas ("X" en pDTMarcadas). Se pagan primero las marcadas
+        /// que no están en pElegidas ("id|id|...|") y después las elegidas, en el orden de pDTCtasCtes;
+        /// así, si queda saldo (pdblSaldo > 0), queda en las elegidas, y si se pagó de más (pdblSaldo
+        /// negativo) el recibo queda con ese saldo a favor del cliente.
         /// pDTValores no se usa: N_Cobros pasa los valores como importes.
         /// </summary>
         public void Save(DataTable pDTCobro, DataTable pDTValores, DataTable pDTCtasCtes, DataTable pDTMarcadas, double pdblSaldo,
             double pdblPesos, double pdblDolares, double pdblCheques, double pdblRetenciones, double pdblImporte, int pCajaRegistroId,
-            DateTime pFechaVencimiento, int pUsuarioId, E_Cobro pCobro, DateTime pFechaCobro)
+            DateTime pFechaVencimiento, int pUsuarioId, E_Cobro pCobro, DateTime pFechaCobro, string pElegidas)
         {
             DataRow cobro = pDTCobro.Rows[0];
             DataTable aplicados = Comprobantes();
@@ -32,9 +33,12 @@ namespace Kiosco.Datos
                 if (pDTMarcadas.Select("id = " + deuda["Id"] + " and marca = 'X'").Length > 0)
                     aCubrir += Convert.ToDouble(deuda["Saldo"]);
             }
+            string[] elegidas = ("" + pElegidas).Split('|');
+            foreach (bool elegida in new[] { false, true })
             foreach (DataRow deuda in pDTCtasCtes.Rows)
             {
-                if (pDTMarcadas.Select("id = " + deuda["Id"] + " and marca = 'X'").Length == 0)
+                if (pDTMarcadas.Select("id = " + deuda["Id"] + " and marca = 'X'").Length == 0
+                    || Array.IndexOf(elegidas, Convert.ToString(deuda["Id"])) >= 0 != elegida)
                     continue;
                 double saldo = Convert.ToDouble(deuda["Saldo"]);
                 double importe = saldo > 0 ? Math.Min(saldo, aCubrir) : saldo;

@@ -34,7 +34,7 @@ namespace Kiosco.Negocios
                 dtpDesde = Convert.ToDateTime("01/01/" + Periodo.Year.ToString());
                 dtpHasta = dtpDesde.AddYears(1);
             }
-            sql = "Select * from ComprasIva where Fecha >='" + dtpDesde.ToString("yyyy-MM-dd HH:mm:ss") + "' and Fecha < '" + dtpHasta.ToString("yyyy-MM-dd HH:mm:ss") + "'  order by fecha, proveedorid";
+            sql = "Select * from ComprasIva where Fecha >='" + dtpDesde.ToString("yyyy-MM-dd 00:00:00") + "' and Fecha < '" + dtpHasta.ToString("yyyy-MM-dd 00:00:00") + "'  order by fecha, proveedorid";
             return objBD.GetDTLite(sql);
         }
 
@@ -42,7 +42,7 @@ namespace Kiosco.Negocios
         {
             DateTime dtpDesde = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
             DateTime dtpHasta = dtpDesde.AddMonths(1);
-            sql = "Select count(*) from ComprasIva where Fecha >='" + dtpDesde.ToString("yyyy-MM-dd HH:mm:ss") + "' and Fecha < '" + dtpHasta.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            sql = "Select count(*) from ComprasIva where Fecha >='" + dtpDesde.ToString("yyyy-MM-dd 00:00:00") + "' and Fecha < '" + dtpHasta.ToString("yyyy-MM-dd 00:00:00") + "'";
             DataRow[] dr = objBD.GetDTLite(sql).Select();
             // An empty result or a count of zero both mean the month has no ledger entries.
             if (dr.Length > 0 && Convert.ToInt64(dr[0][0]) > 0)

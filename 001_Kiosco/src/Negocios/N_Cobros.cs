@@ -262,7 +262,7 @@ namespace Kiosco.Negocios
             rowdt["Observaciones"] = Observaciones;
             mDT.Rows.Add(rowdt);
 
-            objCobros.Save(mDT, null, mDTCtasCtes, mDTmarcadas, mdblSaldo, mdblPesos, 0, 0, 0, curImporte, CajaRegistroId, dteFechaVencimiento, 0, objCobro, FechaCobro);
+            objCobros.Save(mDT, null, mDTCtasCtes, mDTmarcadas, mdblSaldo, mdblPesos, 0, 0, 0, curImporte, CajaRegistroId, dteFechaVencimiento, 0, objCobro, FechaCobro, dblId);
 
             #endregion
 

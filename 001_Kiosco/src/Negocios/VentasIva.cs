@@ -27,9 +27,9 @@ namespace Kiosco.Negocios
                 FechaTo = FechaFrom.AddYears(1);
             }
 
-            // Dates go in as yyyy-MM-dd HH:mm:ss, as Generar writes them, because the comparison
+            // The bounds go in as yyyy-MM-dd 00:00:00, as Generar writes them, because the comparison
             // in SQLite is textual.
-            sql = "Select * from VentasIva where Fecha >='" + FechaFrom.ToString("yyyy-MM-dd HH:mm:ss") + "' and Fecha < '" + FechaTo.ToString("yyyy-MM-dd HH:mm:ss") + "'  order by fecha, clienteid";
+            sql = "Select * from VentasIva where Fecha >='" + FechaFrom.ToString("yyyy-MM-dd 00:00:00") + "' and Fecha < '" + FechaTo.ToString("yyyy-MM-dd 00:00:00") + "'  order by fecha, clienteid";
             return objBD.GetDTLite(sql);
 
 
@@ -40,7 +40,7 @@ namespace Kiosco.Negocios
             DateTime FechaFrom = Convert.ToDateTime("01/" + Periodo.ToString().Substring(3));
             DateTime FechaTo = FechaFrom.AddMonths(1);
             DataRow[] result;
-            sql = "Select count(*) from VentasIva where Fecha >='" + FechaFrom.ToString("yyyy-MM-dd HH:mm:ss") + "' and Fecha < '" + FechaTo.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+            sql = "Select count(*) from VentasIva where Fecha >='" + FechaFrom.ToString("yyyy-MM-dd 00:00:00") + "' and Fecha < '" + FechaTo.ToString("yyyy-MM-dd 00:00:00") + "'";
             result = objBD.GetDTLite(sql).Select();
             if (result.Length > 0 && Convert.ToInt64(result[0][0]) > 0)
             {
