@@ -128,7 +128,8 @@ namespace zenviBex
                 }
 
                 // Controlamos la fecha de la base
-                DateTime mfechabd = Convert.ToDateTime(fechabd);
+                DateTime mfechabd;
+                DateTime.TryParse(fechabd, out mfechabd);
 
                 FileInfo elBD = new FileInfo(@"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite");
                 DateTime fechaHora;
@@ -148,6 +149,8 @@ namespace zenviBex
                     }
                 }
             }
+            textReader.Close();
+            textReader2.Close();
             return esNecesario;
         }
 
@@ -155,7 +158,7 @@ namespace zenviBex
         {
             if (thisDataSet == null) return;
 
-            string FolderPath = "c://" + NombreBD + "/messenger.xml";
+            string FolderPath = "c://" + NombreCarpeta + "/messenger.xml";
             FileStream myFileStream = new FileStream(FolderPath, FileMode.Create);
             XmlTextWriter myXmlTextWriter = new XmlTextWriter(myFileStream, Encoding.Unicode);
             thisDataSet.WriteXml(myXmlTextWriter);
@@ -386,9 +389,11 @@ namespace zenviBex
                             totalBytesRead += bytesRead;
                             fs.Write(buffer, 0, bytesRead);
                             #region para avanzar la progress bar
-
-                            resPorcent = (string.Format("{0:0%}", (double)(totalBytesRead) / totalBytes)).ToString();
-                            progressBar2.Value = Convert.ToInt32(resPorcent.Replace('%', ' '));
+                            if (totalBytes > 0)
+                            {
+                                resPorcent = (string.Format("{0:0%}", (double)(totalBytesRead) / totalBytes)).ToString();
+                                progressBar2.Value = Convert.ToInt32(resPorcent.Replace('%', ' '));
+                            }
                             #endregion
                         }
                     }
@@ -431,8 +436,11 @@ namespace zenviBex
                             totalBytesRead += bytesRead;
                             fs.Write(buffer, 0, bytesRead);
                             #region para avanzar la progress bar
-                            resPorcent = (string.Format("{0:0%}", (double)(totalBytesRead) / totalBytes)).ToString();
-                            progressBar2.Value = Convert.ToInt32(resPorcent.Replace('%', ' '));
+                            if (totalBytes > 0)
+                            {
+                                resPorcent = (string.Format("{0:0%}", (double)(totalBytesRead) / totalBytes)).ToString();
+                                progressBar2.Value = Convert.ToInt32(resPorcent.Replace('%', ' '));
+                            }
                             #endregion
                         }
                     }
@@ -607,15 +615,14 @@ namespace zenviBex
                         }
                     }
 
-                    string VersionCadena = FileVersion(ruta);
+                    string VersionCadena = File.Exists(ruta) ? FileVersion(ruta) : curVersion.ToString();
                     VersionCadena = VersionCadena.Replace(".", "");
                     // Controlamos la versión
                     if (curVersion.CompareTo(newVersion) < 0)
                     {
                         //Tengo que descargar la actualización de Catalogo
-                        DescargarCatalogo();
-                        BajaCatalogo = true;
-                        res = 2;
+                        BajaCatalogo = DescargarCatalogo();
+                        res = BajaCatalogo ? 2 : 0;
                     }
                     else
                     {
@@ -625,6 +632,7 @@ namespace zenviBex
 
                 // Cerramos el stream
                 textReader.Close();
+                textReader2.Close();
 
             }
             catch (Exception ex)
@@ -933,8 +941,8 @@ namespace zenviBex
 
                 if (totalpromos > 1)
                 {
-                    sql = @"UPDATE articulos SET codigobarra = (SELECT marcas.descripcion FROM marcas,articulos
-                                WHERE marcas.codigomarca = articulos.marcaid)";
+                    sql = @"UPDATE articulos SET codigobarra = (SELECT marcas.descripcion FROM marcas
+                                WHERE marcas.codigomarca = articulos.marcaid) WHERE codigobarra ISNULL";
                     objBD.SQLExecuteLite(sql);
                     res = true;
                 }
@@ -945,54 +953,57 @@ namespace zenviBex
 
         public static void UnZipFiles(string zipPathAndFile, string outputFolder, string password, bool deleteZipFile)
         {
-            ZipInputStream s = new ZipInputStream(File.OpenRead(zipPathAndFile));
-            if ((password != null) && (password != String.Empty))
-                s.Password = password;
-
-            ZipEntry theEntry;
-            while ((theEntry = s.GetNextEntry()) != null)
+            using (ZipInputStream s = new ZipInputStream(File.OpenRead(zipPathAndFile)))
             {
-                string directoryName = outputFolder;
-                string fileName = Path.GetFileName(theEntry.Name);
-                // create directory
-                if (directoryName != "")
-                {
-                    Directory.CreateDirectory(directoryName);
-                }
+                if ((password != null) && (password != String.Empty))
+                    s.Password = password;
 
-                if (fileName != String.Empty)
+                ZipEntry theEntry;
+                while ((theEntry = s.GetNextEntry()) != null)
                 {
-                    if (theEntry.Name.IndexOf(".ini") < 0)
+                    string directoryName = outputFolder;
+                    string fileName = Path.GetFileName(theEntry.Name);
+                    // create directory
+                    if (directoryName != "")
                     {
-                        string fullPath = directoryName + "/" + theEntry.Name;
-                        fullPath = fullPath.Replace("/ ", "/");
-                        string fullDirPath = Path.GetDirectoryName(fullPath);
-                        if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
+                        Directory.CreateDirectory(directoryName);
+                    }
 
-                        using (FileStream streamWriter = File.Create(fullPath))
+                    if (fileName != String.Empty)
+                    {
+                        if (theEntry.Name.IndexOf(".ini") < 0)
                         {
-                            var size = 2048;
-                            var data = new byte[2048];
-                            while (true)
-                            {
-                                size = s.Read(data, 0, data.Length);
-                                if (size > 0)
-                                {
-                                    streamWriter.Write(data, 0, size);
-                                }
-                                else
-                                {
-                                    break;
-                                }
-                            }
+                            string fullPath = directoryName + "/" + theEntry.Name;
+                            fullPath = fullPath.Replace("/ ", "/");
+                            if (!Path.GetFullPath(fullPath).StartsWith(Path.GetFullPath(directoryName))) continue;
+                            string fullDirPath = Path.GetDirectoryName(fullPath);
+                            if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
 
-                            streamWriter.Close();
-                            streamWriter.Dispose();
+                            using (FileStream streamWriter = File.Create(fullPath))
+                            {
+                                var size = 2048;
+                                var data = new byte[2048];
+                                while (true)
+                                {
+                                    size = s.Read(data, 0, data.Length);
+                                    if (size > 0)
+                                    {
+                                        streamWriter.Write(data, 0, size);
+                                    }
+                                    else
+                                    {
+                                        break;
+                                    }
+                                }
+
+                                streamWriter.Close();
+                                streamWriter.Dispose();
+                            }
                         }
                     }
                 }
+                s.Close();
             }
-            s.Close();
 
             if (deleteZipFile)
                 File.Delete(zipPathAndFile);
@@ -1023,6 +1034,8 @@ namespace zenviBex
                 }
                 catch (Exception ex)
                 {
+                    objBD.setErrorInterfaz(ex);
+                    return false;
                 }
 
 

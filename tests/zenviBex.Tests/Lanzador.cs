@@ -15,7 +15,7 @@ namespace zenviBex.Tests
     /// </summary>
     public class Lanzador
     {
-        static string Iniciar(string hostConexion)
+        static string Iniciar(string hostConexion, params string[] variables)
         {
             string raiz = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(raiz, "iniciar.sh")))
@@ -26,6 +26,8 @@ namespace zenviBex.Tests
             inicio.WorkingDirectory = raiz;
             inicio.UseShellExecute = false;
             inicio.EnvironmentVariables["HOST_CONEXION"] = hostConexion;
+            foreach (string variable in variables)
+                inicio.EnvironmentVariables[variable.Split('=')[0]] = variable.Split('=')[1];
             using (Process proceso = Process.Start(inicio))
             {
                 Assert.True(proceso.WaitForExit(300000));
@@ -46,6 +48,16 @@ namespace zenviBex.Tests
 
             Assert.Equal(2, VersionDeLaBase(trama));
             Assert.Equal("2.0.0.0", FileVersionInfo.GetVersionInfo(Path.Combine(trama, "TRD.exe")).FileVersion);
+            Assert.Equal("started 2.0.0.0", File.ReadAllText(Path.Combine(trama, "TRD.log")).Trim());
+        }
+
+        [Fact]
+        public void L2_SinCatalogoNiFechaDeLaBaseBajaYAbreElCatalogo()
+        {
+            // Como en una máquina nueva, sin TRD.exe, y con un XML que no trae la fecha de la base.
+            string trama = Iniciar("localhost", "SIN_CATALOGO=1", "FECHABD=");
+
+            Assert.Equal(0, VersionDeLaBase(trama));
             Assert.Equal("started 2.0.0.0", File.ReadAllText(Path.Combine(trama, "TRD.log")).Trim());
         }
 
