@@ -276,9 +276,8 @@ public class N_ListaPrecios
     }
 
     /// <summary>
-    /// Filtering lpa.ListaPreciosId in WHERE drops articles with no row in the list, which makes
-    /// the LEFT JOIN act as an inner join. The inner join to Lineas also drops articles without a
-    /// line.
+    /// The list id sits in the join, so an article outside the list shows at its base price with
+    /// FactorPrecio 0. The inner join to Lineas drops articles without a line.
     /// </summary>
     public DataTable GetRptListaPrecios(int intListaPrecios)
     {
@@ -289,8 +288,8 @@ public class N_ListaPrecios
             "case when lpa.ArticuloId is null then 0 else 1 - lpa.FactorPrecio end as FactorPrecio,\r\n            " +
             "a.Precio * case when lpa.ArticuloId is null then 1 else lpa.FactorPrecio end as PrecioLista\r\n            " +
             "from Articulos a inner join Lineas l on a.LineaId= l.Id\r\n            " +
-            "left join ListasPreciosArticulos lpa on a.Id= lpa.ArticuloId\r\n            " +
-            "where a.Inactivo= 0 and lpa.ListaPreciosId=" + intListaPrecios;
+            "left join ListasPreciosArticulos lpa on a.Id= lpa.ArticuloId and lpa.ListaPreciosId=" + intListaPrecios + "\r\n            " +
+            "where a.Inactivo= 0";
 
         return objBD.GetDTLite(sql);
 

@@ -59,6 +59,7 @@ namespace Kiosco.Tests
             objBD.SQLExecuteLite(venta + "(2, '2026-11-30 23:00:00', " + cliente + ", 1, 60.5, 50, 10.5)");
             objBD.SQLExecuteLite(venta + "(3, '2026-11-10 10:00:00', " + cliente + ", 3, 10, 10, 0)");
             objBD.SQLExecuteLite(venta + "(4, '2026-12-01 00:00:00', " + cliente + ", 1, 12.1, 10, 2.1)");
+            objBD.SQLExecuteLite(venta + "(1, '2026-11-02 10:00:00', " + cliente + ", 2, 12.1, 10, 2.1)");
 
             // Un período con hora del día lee el mes desde las 00:00 del 1.
             DateTime conHora = noviembre.AddHours(9.5);
@@ -70,12 +71,12 @@ namespace Kiosco.Tests
             libro.Generar(diciembre);
 
             DataTable mes = libro.GetPeriodo(conHora, true, 0);
-            Assert.Equal(2, mes.Rows.Count);
+            Assert.Equal(3, mes.Rows.Count);
             Assert.Equal("1", mes.Rows[0]["Num_Cpbte"]);
             Assert.Equal("Factura", mes.Rows[0]["Tipo"]);
             Assert.Equal("27-1", mes.Rows[0]["Cuit"]);
             Assert.Equal(121.0, mes.Rows[0]["Total"]);
-            Assert.Equal(3, libro.GetPeriodo(noviembre, false, 0).Rows.Count);
+            Assert.Equal(4, libro.GetPeriodo(noviembre, false, 0).Rows.Count);
         }
 
         [Fact]
@@ -87,6 +88,8 @@ namespace Kiosco.Tests
             objBD.SQLExecuteLite(compra + "(2, '2026-11-30 23:00:00', 'A', 1, " + proveedor + ", 50, 10.5, 0, 60.5)");
             objBD.SQLExecuteLite(compra + "(3, '2026-11-10 10:00:00', 'X', 3, " + proveedor + ", 10, 0, 0, 10)");
             objBD.SQLExecuteLite(compra + "(4, '2026-12-01 00:00:00', 'A', 1, " + proveedor + ", 10, 2.1, 0, 12.1)");
+            int otro = new N_Proveedores().Add(new E_Proveedor { Nombre = "Felfort", Cuit = "30-3" });
+            objBD.SQLExecuteLite(compra + "(1, '2026-11-04 10:00:00', 'A', 1, " + otro + ", 10, 2.1, 0, 12.1)");
 
             ComprasIva libro = new ComprasIva();
             libro.Generar(noviembre);
@@ -96,14 +99,14 @@ namespace Kiosco.Tests
             libro.Generar(diciembre);
 
             DataTable mes = libro.GetPeriodo(noviembre, true, 0);
-            Assert.Equal(2, mes.Rows.Count);
+            Assert.Equal(3, mes.Rows.Count);
             Assert.Equal("Factura", mes.Rows[0]["Cpbte"]);
             Assert.Equal("A", mes.Rows[0]["Tipo"]);
             Assert.Equal("1", mes.Rows[0]["Num_Cpbte"]);
             Assert.Equal("30-2", mes.Rows[0]["Cuit"]);
             Assert.Equal(3.0, mes.Rows[0]["Percepcion"]);
             Assert.Equal(124.0, mes.Rows[0]["Total"]);
-            Assert.Equal(3, libro.GetPeriodo(noviembre, false, 0).Rows.Count);
+            Assert.Equal(4, libro.GetPeriodo(noviembre, false, 0).Rows.Count);
         }
     }
 }

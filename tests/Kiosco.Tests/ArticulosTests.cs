@@ -57,6 +57,13 @@ namespace Kiosco.Tests
             Assert.Equal("Azucar", porDun.Nombre);
             Assert.Equal(100, porDun.Precio);
             Assert.Null(articulos.ObtenerProductobyEAN("000", 0));
+
+            // Un renglón que no se puede leer da error y no deja la base bloqueada.
+            objBD.SQLExecuteLite("insert into Articulos (Nombre, CodigoBarra, Dun, Activo, Costo) values ('Sin costo', '779002', 43, 1, null)");
+            Assert.Throws<ArgumentException>(() => articulos.ObtenerProductobyEAN("779002", 0));
+            objBD.SQLExecuteLite("update Articulos set Stock = 1");
+            Assert.Throws<ArgumentException>(() => articulos.ObtenerProductobyDUN(43, 0));
+            objBD.SQLExecuteLite("update Articulos set Stock = 2");
         }
 
         [Fact]

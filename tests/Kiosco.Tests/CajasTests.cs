@@ -39,7 +39,9 @@ namespace Kiosco.Tests
         {
             cajas.Add(new E_Caja { Nombre = "Deposito" });
             int caja = cajas.Add(new E_Caja { Nombre = "Mostrador" });
+            Assert.Equal(0, cajas.GetSaldoCajaUsuario(7));
             movimientos.Abrecaja(caja, 7);
+            Assert.Equal(0, cajas.GetSaldoCajaUsuario(7));
             int registro = Convert.ToInt32(cajas.GetAbiertas(7).Rows[0]["CajaRegistroId"]);
 
             Assert.True(cajas.TieneCajaUsuario(7));

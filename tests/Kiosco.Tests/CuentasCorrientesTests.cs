@@ -26,7 +26,9 @@ namespace Kiosco.Tests
             objBD.SQLExecuteLite("insert into VentasPedidos (Id, Numero, ClienteId) values (10, 55, " + cliente + ")");
 
             cuentas.Registrar(cliente, fecha, vencimiento, 1, 10, 100, 0, 100);
+            object insertada = Valor("select FechaRegistro from CuentaCorrienteClientes");
             cuentas.Registrar(cliente, fecha, vencimiento, 1, 10, 100, 40, 60);
+            Assert.Equal(insertada, Valor("select FechaRegistro from CuentaCorrienteClientes"));
             cuentas.Registrar(cliente, fecha, vencimiento, 6, 11, 50, 0, 50);
             DataTable deudas = cuentas.GetDeudas(cliente);
             Assert.Single(deudas.Rows);
@@ -59,8 +61,9 @@ namespace Kiosco.Tests
             cuentas.Registrar2(cliente, fecha, vencimiento, 7, 12, 9, 0, 9);
             objBD.SQLExecuteLite("update CuentaCorrienteClientes set Borrado = 1 where CompDocId = 12");
             cuentas.Registrar2(cliente, fecha, vencimiento, 7, 13, 50, 0, 50);
+            cuentas.Registrar2(cliente, vencimiento, vencimiento, 7, 14, 5, 0, 5);
 
-            DataTable dt = cuentas.GetCtaCte(cliente, "", "");
+            DataTable dt = cuentas.GetCtaCte(cliente, "2026-11-01", "2026-11-30");
             Assert.Equal(3, dt.Rows.Count);
             Assert.Equal("05-11-2026", dt.Rows[0]["Fecha"]);
             Assert.Equal("FC", dt.Rows[0]["Comprobante"]);

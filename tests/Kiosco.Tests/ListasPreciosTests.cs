@@ -74,8 +74,10 @@ namespace Kiosco.Tests
         {
             CargarListas();
 
+            // Caramelo no está en la lista 1: sale a su precio.
             DataTable dt = listas.GetRptListaPrecios(1);
-            Assert.Equal(2, dt.Rows.Count);
+            Assert.Equal(3, dt.Rows.Count);
+            Assert.Equal(50, Convert.ToDouble(dt.Select("Articulo = 'Caramelo'")[0]["PrecioLista"]), 6);
             DataRow alfajor = dt.Select("Articulo = 'Alfajor'")[0];
             Assert.Equal("Golosinas", alfajor["Linea"]);
             Assert.Equal(0.2, Convert.ToDouble(alfajor["FactorPrecio"]), 6);

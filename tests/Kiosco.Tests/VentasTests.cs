@@ -121,6 +121,17 @@ namespace Kiosco.Tests
         }
 
         [Fact]
+        public void RecargoDeCondicionSiete()
+        {
+            int otro = new N_CLientes().Add(new E_Cliente { Nombre = "Otro", CondicionIva = 7 });
+            Venta venta = new CatalogoVentasPedidos().IniciarVenta(otro, 1, 0);
+            venta.PjeIvaNoInscripto = 10.5;
+            Agregar(venta, new Producto("1", "Gravado", 100, "", true, 60, 1, false, 0, 0, 0, 21), 1);
+
+            Assert.Equal(10.5, venta.MontosIvaNoInscriptos(venta));
+        }
+
+        [Fact]
         public void RetornarVentaTraeTodosLosRenglones()
         {
             int a = Articulo("A", 10, 1, 21), b = Articulo("B", 20, 1, 21), c = Articulo("C", 30, 1, 0);

@@ -106,7 +106,7 @@ namespace Kiosco.Negocios
                     " inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo" +
                     " inner join proveedores p on p.id=c.proveedorid " +
                     " where fechacomprobante >= " + fechadesde + " and fechacomprobante < " + fechahasta +
-                    " and comprobantetipo<> 3 group by c.numero" ;
+                    " and comprobantetipo<> 3 group by c.id" ;
                     
                     
             objBD.SQLExecuteLite(sqlDelete);

@@ -389,8 +389,7 @@ namespace Kiosco.Negocios
 
 
 
-                System.Data.Common.DbDataReader objDataTable;
-                objDataTable = objBD.GetDRLite(strSQL);
+                using (System.Data.Common.DbDataReader objDataTable = objBD.GetDRLite(strSQL))
                 // With duplicate barcodes each row is read and the last one wins.
                 while (objDataTable.Read())
                 {
@@ -486,8 +485,7 @@ namespace Kiosco.Negocios
 
 
 
-                System.Data.Common.DbDataReader objDataTable;
-                objDataTable = objBD.GetDRLite(strSQL);
+                using (System.Data.Common.DbDataReader objDataTable = objBD.GetDRLite(strSQL))
                 while (objDataTable.Read())
                 {
                     try

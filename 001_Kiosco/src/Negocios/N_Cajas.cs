@@ -186,7 +186,7 @@ namespace Kiosco.Negocios
 
             // Sums only non-deleted movements. The subquery must return a single open register;
             // more than one row makes the query fail.
-            strSQL = @"select sum(Importe) as Saldo from CajaMovimientos cm
+            strSQL = @"select coalesce(sum(Importe), 0) as Saldo from CajaMovimientos cm
              where Borrado= 0 and CajaRegistroId= (select Id from CajaRegistro
              where FechaCierre= '01/01/1900' and UsuarioId= " + pintUsuario.ToString() + ")";
 

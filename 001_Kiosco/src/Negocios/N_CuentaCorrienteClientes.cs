@@ -45,10 +45,10 @@ namespace Kiosco.Negocios
 
                         cmd.CommandText = strSql;
                         cmd.Parameters.AddWithValue("@pClienteId", pClienteId);
-                        // The "u" format writes the UTC time as sortable text of the form
-                        // yyyy-MM-dd HH:mm:ssZ.
-                        cmd.Parameters.AddWithValue("@pFechaRegistro", String.Format("{0:u}", pFechaRegistro.ToUniversalTime()));
-                        cmd.Parameters.AddWithValue("@pFechaVencimiento", String.Format("{0:u}", pFechaVencimiento.ToUniversalTime()));
+                        // The "u" format writes the local time, as the insert below does, as sortable
+                        // text of the form yyyy-MM-dd HH:mm:ssZ.
+                        cmd.Parameters.AddWithValue("@pFechaRegistro", String.Format("{0:u}", pFechaRegistro));
+                        cmd.Parameters.AddWithValue("@pFechaVencimiento", String.Format("{0:u}", pFechaVencimiento));
                         cmd.Parameters.AddWithValue("@pDebe", pDebe);
                         cmd.Parameters.AddWithValue("@pHaber", pHaber);
                         cmd.Parameters.AddWithValue("@pSaldoPago", pSaldoPago);
@@ -156,11 +156,20 @@ namespace Kiosco.Negocios
             // SALDO is a running balance. For each row it sums debe minus haber over the
             // customer's live rows with an equal or lower id, so id order is booking order.
             // Example: debe 100 followed by haber 30 gives 100, then 70. Commas in haber are
-            // replaced with dots so that decimal-comma text sums as a number.
+            // replaced with dots so that decimal-comma text sums as a number. Only rows registered
+            // from desde to hasta ('yyyy-MM-dd') are listed; the balance counts the earlier ones.
             strSql = "SELECT strftime('%d-%m-%Y',ccc.FECHAregistro) as Fecha, Dt.Abreviacion AS Comprobante, coalesce(V.Numero, coalesce(cob.Numero, 0)) AS Numero  ,round(ccc.DEBE,2) as DEBE,round(replace(haber,',','.'),2) AS HABER ,\r\n            (select round(sum(debe-replace(haber,',','.')),2)from cuentacorrienteclientes  where cuentacorrienteclientes .id<= ccc.ID  and cuentacorrienteclientes.borrado=0 \r\n            and cuentacorrienteclientes.clienteid="+ ClienteId + " )as 'SALDO' FROM cuentacorrienteclientes ccc LEFT OUTER JOIN ComprobantesDocumentos Dt ON CCC.CompDocTipo = Dt.Id left join pacientes c on c.id=ccc.clienteid " +
                 " left join ventaspedidos v on ccc.compdocid=v.id and ccc.compdoctipo<10 left join cobros cob on ccc.compdocid=cob.id and ccc.compdoctipo=20 " +
-                "where ccc.borrado=0 and c.id="+ClienteId;
-            return objBD.GetDTLite(strSql);
+                "where ccc.borrado=0 and c.id="+ClienteId + " and date(ccc.FechaRegistro) between date(@desde) and date(@hasta)";
+            using (SQLiteConnection cn = D_GeneralBD.CreateConnectionLite())
+            using (SQLiteDataAdapter da = new SQLiteDataAdapter(strSql, cn))
+            {
+                da.SelectCommand.Parameters.AddWithValue("@desde", desde);
+                da.SelectCommand.Parameters.AddWithValue("@hasta", hasta);
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                return dt;
+            }
             
         }
     }

@@ -472,7 +472,7 @@ namespace Kiosco.Negocios
 
         /// <summary>
         /// Selection is by the product's Iva flag rather than its rate. Condition 2 applies the
-        /// sale rate for non-registered buyers, condition 7 uses MontoIvaNoInscripto as the
+        /// sale rate for non-registered buyers, condition 7 uses PjeIvaNoInscripto as the
         /// percentage, and any other condition gives zero.
         /// </summary>
         public double MontosIvaNoInscriptos(Negocios.Venta pVentaActual)
@@ -488,7 +488,7 @@ namespace Kiosco.Negocios
                     if (pVentaActual.CondicionIva == 2)
                         mMontoIvaNoInscripto = Math.Round(ParcialIno * pVentaActual.PjeIvaNoInscripto / 100, 2);
                     else if (pVentaActual.CondicionIva == 7)
-                        mMontoIvaNoInscripto = Math.Round(((ParcialIno + mMontoIvaNoInscripto) * pVentaActual.MontoIvaNoInscripto / 100), 2);
+                        mMontoIvaNoInscripto = Math.Round(((ParcialIno + mMontoIvaNoInscripto) * pVentaActual.PjeIvaNoInscripto / 100), 2);
                     else
                         mMontoIvaNoInscripto = 0;
                     IvaIno += MontoIvaNoInscripto;

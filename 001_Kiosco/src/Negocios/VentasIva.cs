@@ -80,7 +80,7 @@ namespace Kiosco.Negocios
             objBD.SQLExecuteLite(SqlCadenaBorrar);
 
 
-            // Voucher type 3 is excluded, and rows are grouped by number.
+            // Voucher type 3 is excluded, and each sale gives one row.
             SqlCadenaBorrar = @"INSERT INTO Ventasiva  (fecha,num_cpbte,tipo,num_cpbte,clienteid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,deb_fiscal,total)
             SELECT 
             fechacomprobante as fecha ,
@@ -101,7 +101,7 @@ namespace Kiosco.Negocios
             FROM Ventaspedidos c
             inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo
             inner join clientes p on p.id=c.clienteid 
-            where fechacomprobante >= " + vDesde + " and fechacomprobante < " + vHasta + " and comprobantetipo<> 3 group by c.numero";
+            where fechacomprobante >= " + vDesde + " and fechacomprobante < " + vHasta + " and comprobantetipo<> 3 group by c.id";
             objBD.SQLExecuteLite(SqlCadenaBorrar);
         }
 
