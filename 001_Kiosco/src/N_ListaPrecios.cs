@@ -277,7 +277,7 @@ public class N_ListaPrecios
 
     /// <summary>
     /// The list id sits in the join, so an article outside the list shows at its base price with
-    /// FactorPrecio 0. The inner join to Lineas drops articles without a line.
+    /// FactorPrecio 0, and one without a line with an empty Linea.
     /// </summary>
     public DataTable GetRptListaPrecios(int intListaPrecios)
     {
@@ -287,7 +287,7 @@ public class N_ListaPrecios
             "case when l.Id is null then '' else l.Nombre end as Linea,\r\n            a.Precio, " +
             "case when lpa.ArticuloId is null then 0 else 1 - lpa.FactorPrecio end as FactorPrecio,\r\n            " +
             "a.Precio * case when lpa.ArticuloId is null then 1 else lpa.FactorPrecio end as PrecioLista\r\n            " +
-            "from Articulos a inner join Lineas l on a.LineaId= l.Id\r\n            " +
+            "from Articulos a left join Lineas l on a.LineaId= l.Id\r\n            " +
             "left join ListasPreciosArticulos lpa on a.Id= lpa.ArticuloId and lpa.ListaPreciosId=" + intListaPrecios + "\r\n            " +
             "where a.Inactivo= 0";
 

@@ -142,6 +142,8 @@ namespace Kiosco.Tests
             Venta tres = Venta(new CatalogoVentasPedidos(), 1, a, b, c);
             tres.Observaciones = "tres";
             catalogo.ConfirmarVenta(tres);
+            // Confirmarla otra vez no repite sus renglones.
+            catalogo.ConfirmarVenta(tres);
 
             Venta leida = catalogo.RetornarVenta((double)dos.Id);
             Assert.Equal(new[] { "A", "B" }, leida.Items.ConvertAll(i => i.Producto.Nombre));
@@ -188,6 +190,12 @@ namespace Kiosco.Tests
             Assert.Equal(8.0, articulos.GetOne(yerba, 0)[0].Stock);
             Assert.Equal(0L, Valor("select count(*) from VentasPedidos"));
             Assert.Equal(0L, Valor("select count(*) from VentasPedidosRenglones"));
+
+            // Una venta reabierta por su id también se cancela entera.
+            Venta otra = Venta(catalogo, 1, yerba);
+            catalogo.ConfirmarVenta(otra);
+            catalogo.CancelarVenta(catalogo.RetornarVenta((double)otra.Id));
+            Assert.Equal(0L, Valor("select count(*) from VentasPedidos"));
         }
 
         [Fact]

@@ -434,7 +434,7 @@ namespace Kiosco.Negocios
                                     }
                                     catch (Exception)
                                     {
-
+                                        if (objVenta.Items.Count > cont) objVenta.Items.RemoveAt(cont);
                                     }
                                 } while (dr.Read());
                             }
@@ -544,6 +544,11 @@ namespace Kiosco.Negocios
                         // around them. If an insert fails, the header update remains.
                         comando.ExecuteNonQuery();
                         res = 0;
+
+                        // The stored lines give way to the sale's items, so confirming again
+                        // does not repeat them.
+                        comando.CommandText = "DELETE from VentasPedidosrenglones where ventaid=@codigo";
+                        comando.ExecuteNonQuery();
 
                         // Parameters are added to the same command on every pass, so the one
                         // collection is shared by the count query and the insert.
@@ -831,7 +836,7 @@ namespace Kiosco.Negocios
                         cmd = "DELETE from  ventaspedidos WHERE id = @codigo";
 
                         comando.CommandText = cmd;
-                        comando.Parameters.AddWithValue("@codigo", venta.Codigo);
+                        comando.Parameters.AddWithValue("@codigo", venta.Id != 0 ? venta.Id : venta.Codigo);
                         comando.ExecuteNonQuery();
                     }
                 }
@@ -851,8 +856,7 @@ namespace Kiosco.Negocios
         }
 
         /// <summary>
-        /// Deletes the lines and the header by venta.Id without restoring stock. The lines are only
-        /// removed when venta.Items is not empty.
+        /// Deletes the lines and the header by venta.Id without restoring stock.
         /// </summary>
         public void EliminarVenta(Venta venta)
         {
@@ -870,13 +874,9 @@ namespace Kiosco.Negocios
                         // Se borrarán todos los items correspondientes a la venta en cuestión.
 
                         cmd = "DELETE from ventaspedidosRenglones WHERE VentaId = @VentaId";
-                        foreach (ItemVenta item in venta.Items)
-                        {
-                            
-                            comando.CommandText = cmd;
-                            comando.Parameters.AddWithValue("@VentaId", venta.Id);
-                            comando.ExecuteNonQuery();
-                        }
+                        comando.CommandText = cmd;
+                        comando.Parameters.AddWithValue("@VentaId", venta.Id);
+                        comando.ExecuteNonQuery();
 
 
                         // Ahora se elimina la venta

@@ -164,7 +164,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception e)
             {
-                throw new ArgumentException("Error a obtener los productos. " + e.Message);
+                throw new ArgumentException("Error a obtener los productos. " + e.Message, e);
             }
 
             return intDatos;
@@ -218,8 +218,8 @@ namespace Kiosco.Negocios
                 objDataTable = objBD.GetDTLite(strSQL);
                 foreach (DataRow objDataRow in objDataTable.Rows)
                 {
-                    // A row whose price or stock fails to convert is skipped silently; the method
-                    // then returns the previous row's product or null.
+                    // A row whose price or stock fails to convert stops the lookup, as in the EAN
+                    // and DUN lookups.
                     try
                     {
                         Precio = Math.Round(Convert.ToDouble(objDataRow["Precio"]), 2);
@@ -241,15 +241,16 @@ namespace Kiosco.Negocios
                         // gives 5.
                         objetoProducto.Stock = Math.Round(Convert.ToDouble(objDataRow["Stock"]), 2);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        throw new ArgumentException("Los tipos no coinciden.", ex);
                     }
                 }
 
             }
             catch (Exception e)
             {
-                throw new ArgumentException("Error a obtener los productos. " + e.Message);
+                throw new ArgumentException("Error a obtener los productos. " + e.Message, e);
             }
 
             return objetoProducto;
@@ -350,7 +351,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception e)
             {
-                throw new ArgumentException("Error a obtener los productos. " + e.Message);
+                throw new ArgumentException("Error a obtener los productos. " + e.Message, e);
             }
 
             return objetoProducto;
@@ -436,8 +437,8 @@ namespace Kiosco.Negocios
                     }
                     catch (InvalidCastException ex)
                     {
-                        // Cast failures get their own message, but the outer catch rewraps them,
-                        // keeping only that message.
+                        // Cast failures get their own message; the outer catch rewraps them and
+                        // keeps the original as its inner exception.
                         throw new ArgumentException("Los tipos no coinciden.", ex);
                     }
 
@@ -445,7 +446,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception e)
             {
-                throw new ArgumentException("Error a obtener los productos. " + e.Message);
+                throw new ArgumentException("Error a obtener los productos. " + e.Message, e);
             }
 
             return objetoProducto;
@@ -536,7 +537,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception e)
             {
-                throw new ArgumentException("Error a obtener los productos. " + e.Message);
+                throw new ArgumentException("Error a obtener los productos. " + e.Message, e);
             }
 
             return objetoProducto;

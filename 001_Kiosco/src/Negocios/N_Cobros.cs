@@ -204,10 +204,10 @@ namespace Kiosco.Negocios
                     rowMarcada = mDTmarcadas.Select("id = " + strItems[i]);
                     // Index 3 is the Saldo column, in the order GetDeudas selects it.
                     curDeudaElegida = curDeudaElegida + Convert.ToDouble(rowCtaCte[0][3].ToString());
+                    //Controlar que haya una marca cuando quede saldo
+                    if (rowMarcada[0]["marca"].ToString() == "") { throw new ArgumentException("¡Debe dejar el Saldo en una deuda seleccionada!"); }
                 }
 
-                //Controlar que haya una marca cuando quede saldo
-                if (rowMarcada[0]["marca"].ToString() == "") { throw new ArgumentException("¡Debe dejar el Saldo en una deuda seleccionada!"); }
                 // The leftover must be strictly below the total of the chosen debts. Example: with
                 // chosen debts of 100, a leftover of 30 passes, 100 asks to cancel the debt
                 // instead, and 120 is rejected.
