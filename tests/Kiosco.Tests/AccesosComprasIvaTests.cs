@@ -6,7 +6,7 @@ using Xunit;
 namespace Kiosco.Tests
 {
     /// <summary>
-    /// Accesos (K15), renglones de compras (K18) y libros de IVA (K20).
+    /// Accesos, renglones de compras y libros de IVA.
     /// </summary>
     public class AccesosComprasIvaTests : BaseDePrueba
     {

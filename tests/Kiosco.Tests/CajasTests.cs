@@ -6,7 +6,7 @@ using Xunit;
 namespace Kiosco.Tests
 {
     /// <summary>
-    /// Cajas, su apertura y sus movimientos (K13).
+    /// Cajas, su apertura y sus movimientos.
     /// </summary>
     public class CajasTests : BaseDePrueba
     {

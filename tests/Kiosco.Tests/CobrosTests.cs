@@ -6,7 +6,7 @@ using Xunit;
 namespace Kiosco.Tests
 {
     /// <summary>
-    /// Cobros (K11): el cliente debe una factura de 100 (id1) y otra de 50 (id2), y el usuario 1
+    /// Cobros: el cliente debe una factura de 100 (id1) y otra de 50 (id2), y el usuario 1
     /// tiene abierta una caja con 10 de fondo.
     /// </summary>
     public class CobrosTests : BaseDePrueba

@@ -6,7 +6,7 @@ using Xunit;
 namespace Kiosco.Tests
 {
     /// <summary>
-    /// Cuenta corriente de clientes (K10) y de proveedores (K12).
+    /// Cuenta corriente de clientes y de proveedores.
     /// </summary>
     public class CuentasCorrientesTests : BaseDePrueba
     {

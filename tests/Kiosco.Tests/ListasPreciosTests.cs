@@ -6,7 +6,7 @@ using Xunit;
 namespace Kiosco.Tests
 {
     /// <summary>
-    /// Listas de precios (K3) y los ajustes de marcas y rubros (K4).
+    /// Listas de precios y los ajustes de marcas y rubros.
     /// </summary>
     public class ListasPreciosTests : BaseDePrueba
     {

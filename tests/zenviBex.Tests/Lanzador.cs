@@ -42,7 +42,7 @@ namespace zenviBex.Tests
         }
 
         [Fact]
-        public void L2_ConConexionActualizaLaBaseYElCatalogo()
+        public void ConConexionActualizaLaBaseYElCatalogo()
         {
             string trama = Iniciar("localhost");
 
@@ -52,7 +52,7 @@ namespace zenviBex.Tests
         }
 
         [Fact]
-        public void L2_SinCatalogoNiFechaDeLaBaseBajaYAbreElCatalogo()
+        public void SinCatalogoNiFechaDeLaBaseBajaYAbreElCatalogo()
         {
             // Como en una máquina nueva, sin TRD.exe, y con un XML que no trae la fecha de la base.
             string trama = Iniciar("localhost", "SIN_CATALOGO=1", "FECHABD=");
@@ -62,7 +62,7 @@ namespace zenviBex.Tests
         }
 
         [Fact]
-        public void L1_SinConexionAbreElCatalogoSinDescargar()
+        public void SinConexionAbreElCatalogoSinDescargar()
         {
             string trama = Iniciar("host.invalid");
 
@@ -73,7 +73,7 @@ namespace zenviBex.Tests
         }
 
         [Fact]
-        public void L3_DescomprimeLoPendienteAlIniciar()
+        public void DescomprimeLoPendienteAlIniciar()
         {
             string trama = Iniciar("host.invalid");
             string carpeta = Path.GetDirectoryName(Path.GetDirectoryName(trama));
@@ -98,7 +98,7 @@ namespace zenviBex.Tests
         }
 
         [Fact]
-        public void L4_ElClicCambiaElColorYElTimerVuelveAPlata()
+        public void ElClicCambiaElColorYElTimerVuelveAPlata()
         {
             using (Form2 form = new Form2())
             {

@@ -78,8 +78,7 @@ namespace zenviBex
             bool esNecesario = false;
             string fechabd = "";
 
-            string XML = NombreRutaXMLBD;
-            XmlTextReader textReader = new XmlTextReader(XML);
+            XmlTextReader textReader = new XmlTextReader(NombreRutaXMLBD);
             textReader.DtdProcessing = DtdProcessing.Ignore;
             XmlTextReader textReader2 = new XmlTextReader(NombreRutaXMLBD2);
             textReader2.DtdProcessing = DtdProcessing.Ignore;
@@ -132,11 +131,7 @@ namespace zenviBex
                 DateTime.TryParse(fechabd, out mfechabd);
 
                 FileInfo elBD = new FileInfo(@"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite");
-                DateTime fechaHora;
-
-                fechaHora = elBD.CreationTime;
-                fechaHora = elBD.LastAccessTime;
-                fechaHora = elBD.LastWriteTime;
+                DateTime fechaHora = elBD.LastWriteTime;
                 if (mfechabd.CompareTo(fechaHora) > 0)
                 {
                     esNecesario = true;
@@ -391,7 +386,7 @@ namespace zenviBex
                             #region para avanzar la progress bar
                             if (totalBytes > 0)
                             {
-                                resPorcent = (string.Format("{0:0%}", (double)(totalBytesRead) / totalBytes)).ToString();
+                                resPorcent = string.Format("{0:0%}", (double)totalBytesRead / totalBytes);
                                 progressBar2.Value = Convert.ToInt32(resPorcent.Replace('%', ' '));
                             }
                             #endregion
@@ -438,7 +433,7 @@ namespace zenviBex
                             #region para avanzar la progress bar
                             if (totalBytes > 0)
                             {
-                                resPorcent = (string.Format("{0:0%}", (double)(totalBytesRead) / totalBytes)).ToString();
+                                resPorcent = string.Format("{0:0%}", (double)totalBytesRead / totalBytes);
                                 progressBar2.Value = Convert.ToInt32(resPorcent.Replace('%', ' '));
                             }
                             #endregion
@@ -460,7 +455,7 @@ namespace zenviBex
         {
             try
             {
-                System.Net.IPHostEntry i = System.Net.Dns.GetHostEntry(Properties.Settings.Default.HostConexion);
+                System.Net.Dns.GetHostEntry(Properties.Settings.Default.HostConexion);
                 return true;
             }
             catch
@@ -469,22 +464,20 @@ namespace zenviBex
             }
 
         }
-        static void SimpleFileCopy(string Archivo, string Path, string Destino)
+        static void SimpleFileCopy(string Archivo, string Origen, string Destino)
         {
 
             var fileName = System.IO.Path.GetFileName(Archivo);
-            var sourcePath = Path;
-            var destinationPath = Destino;
 
             // Use Path class to manipulate file and directory paths.
-            string sourceFile = System.IO.Path.Combine(sourcePath, fileName);
-            string destFile = System.IO.Path.Combine(destinationPath, fileName);
+            string sourceFile = System.IO.Path.Combine(Origen, fileName);
+            string destFile = System.IO.Path.Combine(Destino, fileName);
 
 
 
-            if (!System.IO.Directory.Exists(destinationPath))
+            if (!System.IO.Directory.Exists(Destino))
             {
-                System.IO.Directory.CreateDirectory(destinationPath);
+                System.IO.Directory.CreateDirectory(Destino);
             }
 
 
@@ -504,8 +497,7 @@ namespace zenviBex
                 Version newVersion = null;
                 string fechabd = "";
 
-                string XML = NombreRutaXML;
-                XmlTextReader textReader = new XmlTextReader(XML);
+                XmlTextReader textReader = new XmlTextReader(NombreRutaXML);
                 textReader.DtdProcessing = DtdProcessing.Ignore;
                 textReader.MoveToContent();
                 string elNodo = "";
@@ -526,7 +518,7 @@ namespace zenviBex
                                 switch (elNodo)
                                 {
                                     case "version":
-                                        newVersion = new Version(textReader.Value.ToString());
+                                        newVersion = new Version(textReader.Value);
                                         break;
                                     case "fechabd":
                                         fechabd = textReader.Value;
@@ -552,8 +544,7 @@ namespace zenviBex
         }
         private string FileVersion(string elPath)
         {
-            FileVersionInfo myFileVersionInfo = FileVersionInfo.GetVersionInfo(elPath);
-            return (myFileVersionInfo.FileVersion);
+            return FileVersionInfo.GetVersionInfo(elPath).FileVersion;
         }
         private int ActualizarNuevaVersion()
         {
@@ -604,7 +595,7 @@ namespace zenviBex
                                 switch (elNodo)
                                 {
                                     case "version":
-                                        newVersion = new Version(textReader.Value.ToString());
+                                        newVersion = new Version(textReader.Value);
                                         break;
                                     case "fechabd":
                                         fechabd = textReader.Value;
@@ -709,7 +700,7 @@ namespace zenviBex
             string ClientDirectory = @"c:\Velvovia\Fotos";
 
             List<string> res = new List<string>();
-            List<string> aaa = new List<string>();
+            List<string> nombres = new List<string>();
             List<string> fechas = new List<string>();//Fecha modificacion de archivo
             string anio = "";
             string mes = "";
@@ -728,26 +719,26 @@ namespace zenviBex
                                                   // is a list result in format DDDDDDDDD HH:MM     UU file name
                     fileName = s.Substring(39, s.Length - 39); // First 39 digits is the other information that I don't need
                     fechas.Add(dateTime);
-                    aaa.Add(fileName);
+                    nombres.Add(fileName);
                 }
 
             int Contador = 0;
-            foreach (string s in aaa)
+            foreach (string s in nombres)
             {
-                string E = fechas[Contador];
-                anio = E.Substring(0, 2);
-                mes = E.Substring(3, 2);
-                dia = "20" + E.Substring(6, 2);
+                string fecha = fechas[Contador];
+                mes = fecha.Substring(0, 2);
+                dia = fecha.Substring(3, 2);
+                anio = "20" + fecha.Substring(6, 2);
 
-                E = mes + "/" + anio + "/" + dia;
+                fecha = dia + "/" + mes + "/" + anio;
                 string path = Path.Combine(ClientDirectory, s);
 
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES", false);
                 // Formateo el efecto que necesito
-                E = string.Format("{0:d}", E);
+                fecha = string.Format("{0:d}", fecha);
 
                 DateTime dtCreated = File.GetCreationTime(path); //Fecha Modificacion del Archivo
-                DateTime dtSetDate = Convert.ToDateTime(E);
+                DateTime dtSetDate = Convert.ToDateTime(fecha);
                 bool bExiste = File.Exists(path);
 
 
@@ -1014,17 +1005,17 @@ namespace zenviBex
             FileInfo Bd = new FileInfo(@"c://" + NombreCarpeta + "//" + NombreBD + "2.zip");
             if (Bd.Exists)//Si primero existe la BD
             {
-                string URL_DescargaBD = @"c://" + NombreCarpeta + "//" + NombreBD + "2.sqlite";
+                string RutaBD = @"c://" + NombreCarpeta + "//" + NombreBD + "2.sqlite";
                 string FileName_DescargaBD = @"c://" + NombreCarpeta + "//" + NombreBD + "2.zip";
 
-                FileInfo localfile = new FileInfo(URL_DescargaBD);
+                FileInfo localfile = new FileInfo(RutaBD);
                 FileInfo localfile2 = new FileInfo(FileName_DescargaBD);
 
                 try
                 {
                     UnZipFiles(@"c://" + NombreCarpeta + @"/" + NombreBD + "2.zip", @"c:/" + @"/" + NombreCarpeta + @"/", "", true);
-                    URL_DescargaBD = @"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite";
-                    localfile.CopyTo(URL_DescargaBD, true);
+                    RutaBD = @"c://" + NombreCarpeta + "//" + NombreBD + ".sqlite";
+                    localfile.CopyTo(RutaBD, true);
 
                     localfile.Delete();
                     localfile2.Delete();
@@ -1103,10 +1094,8 @@ namespace zenviBex
 
         public bool EnEjecucion()
         {
-            bool bEjecucion = (System.Diagnostics.Process.GetProcessesByName(
-            System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length > 1);
-
-            return bEjecucion;
+            return System.Diagnostics.Process.GetProcessesByName(
+            System.Diagnostics.Process.GetCurrentProcess().ProcessName).Length > 1;
         }
 
 
