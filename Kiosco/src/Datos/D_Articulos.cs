@@ -34,22 +34,22 @@ namespace Kiosco.Datos
             return D_Entidades.Consultar<E_Articulos, E_Articulo>(sql, new { Id = id, ListaPrecioId = ListaPrecioId });
         }
 
-        public E_Articulos GetOnebyDun(decimal id)
+        public E_Articulos GetOnebyDun(decimal dun)
         {
-            return D_Entidades.Consultar<E_Articulos, E_Articulo>("select * from Articulos where Dun = @Dun", new { Dun = id });
+            return D_Entidades.Consultar<E_Articulos, E_Articulo>("select * from Articulos where Dun = @Dun", new { Dun = dun });
         }
 
-        public E_Articulos GetOnebyEan(string id)
+        public E_Articulos GetOnebyEan(string codigoBarra)
         {
-            return D_Entidades.Consultar<E_Articulos, E_Articulo>("select * from Articulos where CodigoBarra = @CodigoBarra", new { CodigoBarra = id });
+            return D_Entidades.Consultar<E_Articulos, E_Articulo>("select * from Articulos where CodigoBarra = @CodigoBarra", new { CodigoBarra = codigoBarra });
         }
 
         /// <summary>
         /// El nombre se compara con like: el que llama pone los comodines que quiera.
         /// </summary>
-        public E_Articulos GetOnebyName(string id)
+        public E_Articulos GetOnebyName(string nombre)
         {
-            return D_Entidades.Consultar<E_Articulos, E_Articulo>("select * from Articulos where Nombre like @Nombre order by Nombre", new { Nombre = id });
+            return D_Entidades.Consultar<E_Articulos, E_Articulo>("select * from Articulos where Nombre like @Nombre order by Nombre", new { Nombre = nombre });
         }
 
         /// <summary>

@@ -141,7 +141,7 @@ namespace Kiosco.Negocios
                 // Each pass overwrites Numero, so only the last draw is returned.
                 for (i = 0; i <= termino; i++)
                 {
-                    Numero = -1 * (int)randomNumber.Next(1000000, 9999999);
+                    Numero = -1 * randomNumber.Next(1000000, 9999999);
                 }
                 return Numero;
             }
@@ -177,7 +177,6 @@ namespace Kiosco.Negocios
                       
                         where EnProceso=0";
 
-                        comando.Connection = con;
                         comando.CommandText = cmd;
                         Producto objProducto = null;
                         objVenta = new Venta();
@@ -262,11 +261,9 @@ namespace Kiosco.Negocios
                         comando.Connection = con;
 
                         string cmd = "";
-                        int cont = 0;
 
                         cmd = @"select id from Ventaspedidos vp where vp.comprobantetipo=1 order by id desc";
 
-                        comando.Connection = con;
                         comando.CommandText = cmd;
 
                         using (SQLiteDataReader dr = comando.ExecuteReader())
@@ -312,11 +309,9 @@ namespace Kiosco.Negocios
                         comando.Connection = con;
 
                         string cmd = "";
-                        int cont = 0;
 
                         cmd = @"select id from Ventaspedidos vp where vp.comprobantetipo=3 order by id desc";
 
-                        comando.Connection = con;
                         comando.CommandText = cmd;
 
                         using (SQLiteDataReader dr = comando.ExecuteReader())
@@ -380,7 +375,6 @@ namespace Kiosco.Negocios
                       
                         where vp.id=@ventaId";
 
-                        comando.Connection = con;
                         comando.CommandText = cmd;
                         comando.Parameters.AddWithValue("@ventaId", ventaId);
                         Producto objProducto = null;
@@ -477,7 +471,6 @@ namespace Kiosco.Negocios
                         comando.Connection = con;
                         string cmd = "";
                         string cmdRenglon = "";
-                        int res = 0;
 
 
 
@@ -543,7 +536,6 @@ namespace Kiosco.Negocios
                         // The header is written before the lines, and there is no transaction
                         // around them. If an insert fails, the header update remains.
                         comando.ExecuteNonQuery();
-                        res = 0;
 
                         // The stored lines give way to the sale's items, so confirming again
                         // does not repeat them.
@@ -560,7 +552,7 @@ namespace Kiosco.Negocios
                             comando.Parameters.AddWithValue("@ArticuloId", item.Producto.Id);
                             comando.Parameters.AddWithValue("@Cantidad", item.Producto.Cantidad);
                             comando.Parameters.AddWithValue("@Nombre", item.Producto.Nombre);
-                            res = Convert.ToInt32(comando.ExecuteScalar());
+                            comando.ExecuteScalar();
                             cmd = "INSERT into VentasPedidosrenglones (VentaId, ArticuloId, Cantidad, Precio,Costo,Iva,PjeDescuento,PjeIva,Nombre,Stock) " +
                                   " VALUES (@VentaId,@ArticuloId,@Cantidad,@precio,@costo,@iva,@PjeDescuento,@PjeIva,@Nombre,@stock);" +
                                   "SELECT last_insert_rowid()";
@@ -607,10 +599,7 @@ namespace Kiosco.Negocios
         public void GuardarVenta(Venta venta)
         {
             string cmd = "";
-            decimal numero = 0;
-
-
-            numero = GetMax(venta);
+            decimal numero = GetMax(venta);
 
             if (venta.Numero < 0)
             {
@@ -641,10 +630,7 @@ namespace Kiosco.Negocios
         public void FinalizarVenta(Venta venta)
         {
             string cmd = "";
-            decimal numero = 0;
-
-
-            numero = GetMax(venta);
+            decimal numero = GetMax(venta);
 
             cmd = @"update ventaspedidos set cae=@pcae,fecharegistro=@FechaRegistro,
                            EnUso=0, Numero= @pNumero + 100000000 where Id= @pVentaId";
@@ -697,12 +683,11 @@ namespace Kiosco.Negocios
                     using (SQLiteCommand comando = new SQLiteCommand())
                     {
                         comando.Connection = con;
-                        bool existeventa = false;
+                        bool nuevaVenta = false;
 
                         cmd = @"select * from Ventaspedidos vp                      
                         where  enuso isnull and comprobantetipo=@tipoComprobante";
 
-                        comando.Connection = con;
                         comando.CommandText = cmd;
                         comando.Parameters.AddWithValue("@tipoComprobante", ptipoComprobante);
 
@@ -716,14 +701,12 @@ namespace Kiosco.Negocios
                             }
                             else
                             {
-                                // existeventa becomes true when no reusable row was found, which
-                                // is the case that needs an insert.
-                                existeventa = true;
+                                nuevaVenta = true;
                             }
 
                         }
 
-                        if (existeventa)
+                        if (nuevaVenta)
                         {
                             cmd = "INSERT into ventaspedidos (FechaComprobante) VALUES (@FechaComprobante); SELECT last_insert_rowid()";
                             comando.CommandText = cmd;
@@ -739,8 +722,7 @@ namespace Kiosco.Negocios
                         E_Clientes cliente = new E_Clientes();
 
                         N_Empresas objEmpresa = new N_Empresas();
-                        E_Empresas empresa = new E_Empresas();
-                        empresa = objEmpresa.GetFirst();
+                        E_Empresas empresa = objEmpresa.GetFirst();
                         // If GetFirst returns more than one company, the last one's CondicionIva
                         // is kept.
                         foreach (E_Empresa objempresa in empresa)
@@ -804,7 +786,7 @@ namespace Kiosco.Negocios
                 using (SQLiteConnection con = D_GeneralBD.CreateConnectionLite())
                 {
                     string cmd = "";
-                    string cmdOrdenTrabajo = "";
+                    string cmdStock = "";
 
                     con.Open();
                     using (SQLiteCommand comando = new SQLiteCommand())
@@ -824,8 +806,8 @@ namespace Kiosco.Negocios
 
                             // Stock is restored from the in-memory items, not from the stored
                             // lines.
-                            cmdOrdenTrabajo = "Update articulos set stock = stock + @Cantidad where id=@articuloid";
-                            comando.CommandText = cmdOrdenTrabajo;
+                            cmdStock = "Update articulos set stock = stock + @Cantidad where id=@articuloid";
+                            comando.CommandText = cmdStock;
                             comando.Parameters.AddWithValue("@Cantidad", item.Producto.Cantidad);
                             comando.Parameters.AddWithValue("@articuloid", item.Producto.Id);
                             comando.ExecuteNonQuery();
@@ -995,7 +977,7 @@ namespace Kiosco.Negocios
         /// <summary>
         /// Sets enuso to 9. Because enuso is no longer null, IniciarVenta will not reuse the row.
         /// </summary>
-        public void EditarEnviado(decimal venta)
+        public void EditarEnviado(decimal ventaId)
         {
             try
             {
@@ -1015,7 +997,7 @@ namespace Kiosco.Negocios
 
                         comando.CommandText = cmd;
 
-                        comando.Parameters.AddWithValue("@codigo", venta);
+                        comando.Parameters.AddWithValue("@codigo", ventaId);
                         comando.ExecuteNonQuery();
                     }
                 }
@@ -1038,7 +1020,7 @@ namespace Kiosco.Negocios
         /// Deletes the lines and the header for the given id directly, without needing any loaded
         /// items and without restoring stock.
         /// </summary>
-        public void EliminarVenta(int venta)
+        public void EliminarVenta(int ventaId)
         {
             try
             {
@@ -1056,7 +1038,7 @@ namespace Kiosco.Negocios
                         cmd = "DELETE from ventaspedidosRenglones WHERE VentaId = @VentaId";
 
                         comando.CommandText = cmd;
-                        comando.Parameters.AddWithValue("@VentaId", venta);
+                        comando.Parameters.AddWithValue("@VentaId", ventaId);
                         comando.ExecuteNonQuery();
 
 
@@ -1064,7 +1046,7 @@ namespace Kiosco.Negocios
                         cmd = "DELETE from  ventaspedidos WHERE id = @codigo";
 
                         comando.CommandText = cmd;
-                        comando.Parameters.AddWithValue("@codigo", venta);
+                        comando.Parameters.AddWithValue("@codigo", ventaId);
                         comando.ExecuteNonQuery();
                     }
                 }
@@ -1087,7 +1069,7 @@ namespace Kiosco.Negocios
         /// Removes the lines that match the sale, article, quantity and name together. Every line
         /// sharing all four values is removed at once.
         /// </summary>
-        public void EliminarItemVenta(double venta, string Articulo, double cantidad, string Nombre)
+        public void EliminarItemVenta(double ventaId, string Articulo, double cantidad, string Nombre)
         {
             try
             {
@@ -1105,7 +1087,7 @@ namespace Kiosco.Negocios
                         WHERE VentaId = @VentaId and ArticuloId=@ArticuloId and Cantidad=@Cantidad and nombre=@Nombre";
 
                         comando.CommandText = cmd;
-                        comando.Parameters.AddWithValue("@VentaId", venta);
+                        comando.Parameters.AddWithValue("@VentaId", ventaId);
                         // Cantidad is matched exactly as a double, so the value passed in must
                         // equal the stored one.
                         comando.Parameters.AddWithValue("@Cantidad", cantidad);

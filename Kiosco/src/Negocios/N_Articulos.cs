@@ -34,7 +34,7 @@ namespace Kiosco.Negocios
         /// Retorna una clase de tipo Producto con el nombre del paciente de la obra social indicada.
         /// </summary>
         /// <param name="codigo">Codigo asignado al producto devuelto</param>
-        public Producto ObtenerPacientes(int codigo, double pPrecioespecial, double pCantidadEspecial, int ListaPrecioId)
+        public Producto ObtenerPacientes(int codigo, double pPrecioespecial, double pCantidadEspecial, int ObraSocialId)
         {
             Producto objetoProducto = null;
             double Precio = 0;
@@ -54,10 +54,9 @@ namespace Kiosco.Negocios
                 }
 
                 string strSQL = "";
-                // Filters by the price-list argument, used here as the health-insurer id; the code
-                // parameter never reaches the query.
+                // Filters by the health-insurer id; the code parameter never reaches the query.
                 strSQL = @"SELECT  P.id, p.Nombre, 0 as Precio
-                        FROM pacientes p where obrasocialid=" + (ListaPrecioId).ToString();
+                        FROM pacientes p where obrasocialid=" + ObraSocialId.ToString();
 
 
 
@@ -179,7 +178,7 @@ namespace Kiosco.Negocios
         public Producto ObtenerProducto(string codigo)
         {
             Producto objetoProducto = null;
-            double Precio, PjeIva;
+            double Precio;
             string strSQL;
             DataTable objDataTable;
 
@@ -224,7 +223,7 @@ namespace Kiosco.Negocios
                     {
                         Precio = Math.Round(Convert.ToDouble(objDataRow["Precio"]), 2);
                         objetoProducto = new Producto(
-                            Convert.ToString(codigo),
+                            codigo,
                             objDataRow["Nombre"].ToString(),
                             Precio,
                             "",
@@ -278,7 +277,7 @@ namespace Kiosco.Negocios
                         case when lpa.ArticuloId is null then 0 else lpa.FactorPrecio end as FactorPrecio,
                         case when lp.Id is null then 0 else lp.DescuentoVisible end as PjeDtoVisible
                         FROM Articulos a LEFT OUTER JOIN
-                        ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + (ListaPrecioId).ToString() + @" LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where  a.id='" + codigo + "'";
+                        ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + ListaPrecioId.ToString() + @" LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where  a.id='" + codigo + "'";
 
 
                 
@@ -386,50 +385,50 @@ namespace Kiosco.Negocios
                         case when lpa.ArticuloId is null then 0 else lpa.FactorPrecio end as FactorPrecio,
                         case when lp.Id is null then 0 else lp.DescuentoVisible end as PjeDtoVisible
                         FROM Articulos a LEFT OUTER JOIN
-                        ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + (ListaPrecioId).ToString() + @" LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where a.activo= 1 and codigobarra='" + Escapar(codigo) + "'";
+                        ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + ListaPrecioId.ToString() + @" LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where a.activo= 1 and codigobarra='" + Escapar(codigo) + "'";
 
 
 
-                using (System.Data.Common.DbDataReader objDataTable = objBD.GetDRLite(strSQL))
+                using (System.Data.Common.DbDataReader objDataReader = objBD.GetDRLite(strSQL))
                 // With duplicate barcodes each row is read and the last one wins.
-                while (objDataTable.Read())
+                while (objDataReader.Read())
                 {
                     try
                     {
                         // Visible discount: the price stays at base and the factor becomes a
                         // percentage, for example factor 0.85 gives a discount of 15.
-                        if (Convert.ToInt32(objDataTable["PjeDtoVisible"]) == 1)
+                        if (Convert.ToInt32(objDataReader["PjeDtoVisible"]) == 1)
                         {
-                            Precio = Math.Round(Convert.ToDouble(objDataTable["Precio"]), 2);
-                            if (Convert.ToDouble(objDataTable["FactorPrecio"]) == 0)
+                            Precio = Math.Round(Convert.ToDouble(objDataReader["Precio"]), 2);
+                            if (Convert.ToDouble(objDataReader["FactorPrecio"]) == 0)
                                 Descuento = 0;
                             else
-                                Descuento = Math.Round((1 - Convert.ToDouble(objDataTable["FactorPrecio"])) * 100, 2);
+                                Descuento = Math.Round((1 - Convert.ToDouble(objDataReader["FactorPrecio"])) * 100, 2);
                         }
                         else
                         {
                             // Hidden discount: the factor is applied to the price, for example 200
                             // times 0.85 gives 170, and the discount is reported as 0.
-                            if (Convert.ToDouble(objDataTable["FactorPrecio"]) == 0)
-                                Precio = Math.Round(Convert.ToDouble(objDataTable["Precio"]), 2);
+                            if (Convert.ToDouble(objDataReader["FactorPrecio"]) == 0)
+                                Precio = Math.Round(Convert.ToDouble(objDataReader["Precio"]), 2);
                             else
-                                Precio = Math.Round(Convert.ToDouble(objDataTable["Precio"]) * Convert.ToDouble(objDataTable["FactorPrecio"]), 2);
+                                Precio = Math.Round(Convert.ToDouble(objDataReader["Precio"]) * Convert.ToDouble(objDataReader["FactorPrecio"]), 2);
 
                             Descuento = 0;
                         }
 
-                        PjeIva = Math.Round(Convert.ToDouble(objDataTable["PjeIva"]), 2);
+                        PjeIva = Math.Round(Convert.ToDouble(objDataReader["PjeIva"]), 2);
 
                         objetoProducto = new Producto(
-                            Convert.ToString(objDataTable["Id"]),
-                            objDataTable["Nombre"].ToString(),
+                            Convert.ToString(objDataReader["Id"]),
+                            objDataReader["Nombre"].ToString(),
                             Precio,
-                            objDataTable["CodigoBarra"].ToString(),
-                            Convert.ToBoolean(objDataTable["Iva"]),
-                            Convert.ToDouble(objDataTable["Costo"]),
+                            objDataReader["CodigoBarra"].ToString(),
+                            Convert.ToBoolean(objDataReader["Iva"]),
+                            Convert.ToDouble(objDataReader["Costo"]),
                             1,
-                            Convert.ToBoolean(objDataTable["sepesa"]),
-                            Convert.ToDouble(objDataTable["Stock"]),
+                            Convert.ToBoolean(objDataReader["sepesa"]),
+                            Convert.ToDouble(objDataReader["Stock"]),
                             Descuento,
                             0,
                             PjeIva
@@ -481,48 +480,48 @@ namespace Kiosco.Negocios
                         case when lpa.ArticuloId is null then 0 else lpa.FactorPrecio end as FactorPrecio,
                         case when lp.Id is null then 0 else lp.DescuentoVisible end as PjeDtoVisible
                         FROM Articulos a LEFT OUTER JOIN
-                        ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + (ListaPrecioId).ToString() +
+                        ListasPreciosArticulos lpa ON a.id = lpa.ArticuloId AND lpa.ListaPreciosId = " + ListaPrecioId.ToString() +
                               @" LEFT OUTER JOIN   ListasPrecios lp ON lpa.ListaPreciosId = lp.Id  where a.activo= 1 and  dun=" + codigo;
 
 
 
-                using (System.Data.Common.DbDataReader objDataTable = objBD.GetDRLite(strSQL))
-                while (objDataTable.Read())
+                using (System.Data.Common.DbDataReader objDataReader = objBD.GetDRLite(strSQL))
+                while (objDataReader.Read())
                 {
                     try
                     {
                         // Same pricing rules as the barcode lookup: a visible discount becomes a
                         // percentage, a hidden one is folded into the price.
-                        if (Convert.ToInt32(objDataTable["PjeDtoVisible"]) == 1)
+                        if (Convert.ToInt32(objDataReader["PjeDtoVisible"]) == 1)
                         {
-                            Precio = Math.Round(Convert.ToDouble(objDataTable["Precio"]), 2);
-                            if (Convert.ToDouble(objDataTable["FactorPrecio"]) == 0)
+                            Precio = Math.Round(Convert.ToDouble(objDataReader["Precio"]), 2);
+                            if (Convert.ToDouble(objDataReader["FactorPrecio"]) == 0)
                                 Descuento = 0;
                             else
-                                Descuento = Math.Round((1 - Convert.ToDouble(objDataTable["FactorPrecio"])) * 100, 2);
+                                Descuento = Math.Round((1 - Convert.ToDouble(objDataReader["FactorPrecio"])) * 100, 2);
                         }
                         else
                         {
-                            if (Convert.ToDouble(objDataTable["FactorPrecio"]) == 0)
-                                Precio = Math.Round(Convert.ToDouble(objDataTable["Precio"]), 2);
+                            if (Convert.ToDouble(objDataReader["FactorPrecio"]) == 0)
+                                Precio = Math.Round(Convert.ToDouble(objDataReader["Precio"]), 2);
                             else
-                                Precio = Math.Round(Convert.ToDouble(objDataTable["Precio"]) * Convert.ToDouble(objDataTable["FactorPrecio"]), 2);
+                                Precio = Math.Round(Convert.ToDouble(objDataReader["Precio"]) * Convert.ToDouble(objDataReader["FactorPrecio"]), 2);
 
                             Descuento = 0;
                         }
 
-                        PjeIva = Math.Round(Convert.ToDouble(objDataTable["PjeIva"]), 2);
+                        PjeIva = Math.Round(Convert.ToDouble(objDataReader["PjeIva"]), 2);
 
                         objetoProducto = new Producto(
-                            Convert.ToString(objDataTable["Id"]),
-                            objDataTable["Nombre"].ToString(),
+                            Convert.ToString(objDataReader["Id"]),
+                            objDataReader["Nombre"].ToString(),
                             Precio,
-                            objDataTable["CodigoBarra"].ToString(),
-                            Convert.ToBoolean(objDataTable["Iva"]),
-                            Convert.ToDouble(objDataTable["Costo"]),
+                            objDataReader["CodigoBarra"].ToString(),
+                            Convert.ToBoolean(objDataReader["Iva"]),
+                            Convert.ToDouble(objDataReader["Costo"]),
                             1,
-                            Convert.ToBoolean(objDataTable["sepesa"]),
-                            Convert.ToDouble(objDataTable["Stock"]),
+                            Convert.ToBoolean(objDataReader["sepesa"]),
+                            Convert.ToDouble(objDataReader["Stock"]),
                             Descuento,
                           0,
                             PjeIva
@@ -573,26 +572,26 @@ namespace Kiosco.Negocios
         /// <summary>
         /// Retorna un objeto de tipo clase E_Articulos que corresponde a un RecordSet
         /// </summary>
-        public E_Articulos GetOnebyDun(decimal id)
+        public E_Articulos GetOnebyDun(decimal dun)
         {
             Kiosco.Datos.D_Articulos datos = new Kiosco.Datos.D_Articulos();
-            return datos.GetOnebyDun(id);
+            return datos.GetOnebyDun(dun);
         }
 
         /// <summary>
         /// Retorna un objeto de tipo clase E_Articulos que corresponde a un RecordSet
         /// </summary>
-        public E_Articulos GetOnebyEan(string id)
+        public E_Articulos GetOnebyEan(string codigoBarra)
         {
             Kiosco.Datos.D_Articulos datos = new Kiosco.Datos.D_Articulos();
-            return datos.GetOnebyEan(id);
+            return datos.GetOnebyEan(codigoBarra);
         }
 
 
-        public E_Articulos GetOnebyName(string id)
+        public E_Articulos GetOnebyName(string nombre)
         {
             Kiosco.Datos.D_Articulos datos = new Kiosco.Datos.D_Articulos();
-            return datos.GetOnebyName(id);
+            return datos.GetOnebyName(nombre);
         }
         /// <summary>
         /// Agrega un registro

@@ -459,7 +459,7 @@ namespace Kiosco.Negocios
                         }
                         else
                         {
-                            mMontoIvaInscripto = Math.Round((Parcial - (Parcial * (1 - (item.Producto.PjeIva / 100)))), 2);
+                            mMontoIvaInscripto = Math.Round(Parcial - (Parcial * (1 - (item.Producto.PjeIva / 100))), 2);
                         }
                         // Adds the field just set, so on form B it accumulates the current field
                         // value rather than the line amount.
@@ -488,7 +488,7 @@ namespace Kiosco.Negocios
                     if (pVentaActual.CondicionIva == 2)
                         mMontoIvaNoInscripto = Math.Round(ParcialIno * pVentaActual.PjeIvaNoInscripto / 100, 2);
                     else if (pVentaActual.CondicionIva == 7)
-                        mMontoIvaNoInscripto = Math.Round(((ParcialIno + mMontoIvaNoInscripto) * pVentaActual.PjeIvaNoInscripto / 100), 2);
+                        mMontoIvaNoInscripto = Math.Round((ParcialIno + mMontoIvaNoInscripto) * pVentaActual.PjeIvaNoInscripto / 100, 2);
                     else
                         mMontoIvaNoInscripto = 0;
                     IvaIno += MontoIvaNoInscripto;
@@ -573,7 +573,6 @@ namespace Kiosco.Negocios
         public void SetNuevaNumeracion(decimal numeracionnueva, long ventaId)
         {
             string sql;
-            double iva = 0;
             sql = "update ventaspedidos set numero=" + numeracionnueva + " where id=" + ventaId + "";
             objBD.SQLExecuteLite(sql);
         }
