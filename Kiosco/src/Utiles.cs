@@ -16,7 +16,7 @@ namespace Kiosco
             // OverflowException; neither is caught here, so both reach the caller.
             try
             {
-                double result = Double.Parse(value.ToString(), System.Globalization.NumberStyles.Any);
+                Double.Parse(value.ToString(), System.Globalization.NumberStyles.Any);
                 return true;
             }
             catch (FormatException)

@@ -51,9 +51,9 @@ namespace Kiosco.Datos
         /// <summary>
         /// Los accesos del usuario indicado.
         /// </summary>
-        public E_Accesos GetByKey(decimal id)
+        public E_Accesos GetByKey(decimal usuarioId)
         {
-            return D_Entidades.Consultar<E_Accesos, E_Acceso>("select * from Accesos where UsuarioId = @UsuarioId order by Id", new { UsuarioId = id });
+            return D_Entidades.Consultar<E_Accesos, E_Acceso>("select * from Accesos where UsuarioId = @UsuarioId order by Id", new { UsuarioId = usuarioId });
         }
 
         /// <summary>

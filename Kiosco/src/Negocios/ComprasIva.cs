@@ -66,7 +66,7 @@ namespace Kiosco.Negocios
             DateTime dtpDesde;
             DateTime dtpHasta;
 
-            string sqlDelete = "";
+            string sqlCadena = "";
             string fechadesde = "";
             string fechahasta = "";
 
@@ -81,11 +81,11 @@ namespace Kiosco.Negocios
             fechahasta = "'" + hasta[2] + "-" + hasta[1] + "-" + hasta[0] + " 00:00:00'";
 
             // Borrar Compras del periodo
-            sqlDelete = "Delete from ComprasIva where Fecha >= " + fechadesde + " and Fecha < " + fechahasta + " ";
-            objBD.SQLExecuteLite(sqlDelete);
+            sqlCadena = "Delete from ComprasIva where Fecha >= " + fechadesde + " and Fecha < " + fechahasta + " ";
+            objBD.SQLExecuteLite(sqlCadena);
             // Agrego las Compras del nuevo Periodo
 
-            sqlDelete = "INSERT INTO Comprasiva " +
+            sqlCadena = "INSERT INTO Comprasiva " +
                     " (fecha,cpbte,tipo,num_cpbte,proveedorid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,cred_fisca,total)" +
                     " SELECT " +
                     "fechacomprobante as fecha ," +
@@ -109,7 +109,7 @@ namespace Kiosco.Negocios
                     " and comprobantetipo<> 3 group by c.id" ;
                     
                     
-            objBD.SQLExecuteLite(sqlDelete);
+            objBD.SQLExecuteLite(sqlCadena);
         }
 
     }

@@ -65,21 +65,19 @@ namespace Kiosco.Negocios
         /// <summary>
         /// Unlike GetOne, this calls D_Accesos.GetByKey, with no try/catch.
         /// </summary>
-        public E_Accesos GetByKey(decimal id)
+        public E_Accesos GetByKey(decimal usuarioId)
         {
             D_Accesos d_oP = new D_Accesos();
-            return d_oP.GetByKey(id);
+            return d_oP.GetByKey(usuarioId);
         }
         public int Add(E_Acceso item)
         {
             D_Accesos d_oP;
-            int iResult;
 
             try
             {
                 d_oP = new D_Accesos();
-                iResult = d_oP.Add(item);
-                return iResult;
+                return d_oP.Add(item);
             }
             finally
             {

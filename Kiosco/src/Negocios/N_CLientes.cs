@@ -20,21 +20,21 @@ namespace Kiosco.Negocios
         public int SetConsumidoFinal()
         {
             string strSQL;
-            int intDatos = 0;
+            int intConsumidorFinalId = 0;
 
             strSQL = "select ConsumidorFinalId from variables";
-            System.Data.DataTable DTTiposPrecios = objBD.GetDTLite(strSQL);
+            System.Data.DataTable DTVariables = objBD.GetDTLite(strSQL);
             System.Data.DataRow[] rows;
-            rows = DTTiposPrecios.Select(null, null, System.Data.DataViewRowState.CurrentRows);
+            rows = DTVariables.Select(null, null, System.Data.DataViewRowState.CurrentRows);
 
             if (rows.Length > 0)
             {
-                foreach (System.Data.DataRow row in DTTiposPrecios.Rows)
+                foreach (System.Data.DataRow row in DTVariables.Rows)
                 {
-                    intDatos = Convert.ToInt32(row["ConsumidorFinalId"]);
+                    intConsumidorFinalId = Convert.ToInt32(row["ConsumidorFinalId"]);
                 }
             }
-            return (intDatos);
+            return intConsumidorFinalId;
         }
 
 

@@ -150,23 +150,20 @@ namespace Kiosco.Negocios
             bool blnTieneCajaUsuario = false;
             string strSQL;
 
-            blnTieneCajaUsuario = false;
             // An open register is one whose FechaCierre still holds the 01/01/1900 marker; closing
             // must overwrite it or the register keeps counting as open.
             strSQL = @"select Id from CajaRegistro
             where FechaCierre= '01/01/1900' and UsuarioId= " + pintUsuario.ToString();
 
-            int i;
-            System.Data.DataTable DTSaldo;
-            DTSaldo = objBD.GetDTLite(strSQL);
+            System.Data.DataTable DTCajasAbiertas;
+            DTCajasAbiertas = objBD.GetDTLite(strSQL);
             System.Data.DataRow[] rows;
-            rows = DTSaldo.Select(null, null, System.Data.DataViewRowState.CurrentRows);
+            rows = DTCajasAbiertas.Select(null, null, System.Data.DataViewRowState.CurrentRows);
             // Any matching row gives true; more than one open register for the user is not
             // distinguished.
             if (rows.Length > 0)
             {
-                i = rows.Length;
-                foreach (System.Data.DataRow row in DTSaldo.Rows)
+                foreach (System.Data.DataRow row in DTCajasAbiertas.Rows)
                 {
                     blnTieneCajaUsuario = true;
                 }

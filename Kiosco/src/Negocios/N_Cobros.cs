@@ -77,17 +77,13 @@ namespace Kiosco.Negocios
 
         public void AgregarComprobante(int pintComprobanteTipo, double pdblComprobante, double pcurImporte)
         {
-            bool BlValido = true;
-            if (BlValido == true)
-            {
-                DataRow funcRow = mDTCompIncluidos.NewRow();
-                funcRow["ComprobanteTipo"] = pintComprobanteTipo;
-                // DataRow lookup by name falls back to a case-insensitive match, so
-                // "ComprobanteID" reaches the "ComprobanteId" column.
-                funcRow["ComprobanteID"] = pdblComprobante;
-                funcRow["Importe"] = pcurImporte;
-                mDTCompIncluidos.Rows.Add(funcRow);
-            }
+            DataRow funcRow = mDTCompIncluidos.NewRow();
+            funcRow["ComprobanteTipo"] = pintComprobanteTipo;
+            // DataRow lookup by name falls back to a case-insensitive match, so
+            // "ComprobanteID" reaches the "ComprobanteId" column.
+            funcRow["ComprobanteID"] = pdblComprobante;
+            funcRow["Importe"] = pcurImporte;
+            mDTCompIncluidos.Rows.Add(funcRow);
         }
 
         public void AgregarChequeRecibido(double pintComprobanteTipo, double pdblComprobante, double pcurImporte, DateTime fecDeposito, DateTime fecEmision, string Concepto, string Nro, string Entidad)
@@ -173,14 +169,14 @@ namespace Kiosco.Negocios
         /// strGrupo contendra en el laFicha DBComboBox = 14,13,8
         /// Y en DocVenta Cod_7 (Lista(4,5,6)
         /// <param name="strDocumento"></param>
-        /// <param name="dblId"></param>
+        /// <param name="strIdsElegidos"></param>
         /// <param name="dteFechaVencimiento"></param>
         /// <param name="intClienteId"></param>
         /// <param name="Observaciones"></param>
         /// <param name="objCobro"></param>
         /// <param name="FechaCobro"></param>
         /// <returns></returns>
-        public bool Save(int dejarsaldoindex, int CajaRegistroId, string strGrupo, string strDocumento, string dblId, DateTime dteFechaVencimiento, int intClienteId, string Observaciones, E_Cobro objCobro, DateTime FechaCobro)
+        public bool Save(int dejarsaldoindex, int CajaRegistroId, string strGrupo, string strDocumento, string strIdsElegidos, DateTime dteFechaVencimiento, int intClienteId, string Observaciones, E_Cobro objCobro, DateTime FechaCobro)
         {
 
             bool blSaldoDejado = false;
@@ -192,7 +188,7 @@ namespace Kiosco.Negocios
                 //aqui verificamos seleccionada la deuda donde dejar el saldo...
                 double curDeudaElegida = 0;
                 //Recorro la Id del registro en la grilla de deudas con [...."|"]
-                string[] strItems = dblId.Split(new string[] { "|" }, StringSplitOptions.None);
+                string[] strItems = strIdsElegidos.Split(new string[] { "|" }, StringSplitOptions.None);
                 // Ids arrive as "id|id|...|" with a trailing separator, and stopping at Length - 1
                 // skips the empty last item. Example: "12|15|" splits into three items and yields
                 // two ids.
@@ -226,7 +222,7 @@ namespace Kiosco.Negocios
                     // themselves netting below zero, as with a credit note.
                     if (mdblPesos + mdblDolares + mdblTickets + mdblPagares + mdblRetenciones + mdblCheques + mdblDepositos + mdblNcrNdb == 0)
                     {
-                        string[] strItems = dblId.Split(new string[] { "|" }, StringSplitOptions.None);
+                        string[] strItems = strIdsElegidos.Split(new string[] { "|" }, StringSplitOptions.None);
                         for (int i = 0; i < strItems.Length - 1; i++)
                         {
                             rowCtaCte = mDTCtasCtes.Select("id = " + strItems[i]);
@@ -262,7 +258,7 @@ namespace Kiosco.Negocios
             rowdt["Observaciones"] = Observaciones;
             mDT.Rows.Add(rowdt);
 
-            objCobros.Save(mDT, null, mDTCtasCtes, mDTmarcadas, mdblSaldo, mdblPesos, 0, 0, 0, curImporte, CajaRegistroId, dteFechaVencimiento, 0, objCobro, FechaCobro, dblId);
+            objCobros.Save(mDT, null, mDTCtasCtes, mDTmarcadas, mdblSaldo, mdblPesos, 0, 0, 0, curImporte, CajaRegistroId, dteFechaVencimiento, 0, objCobro, FechaCobro, strIdsElegidos);
 
             #endregion
 
@@ -323,7 +319,6 @@ namespace Kiosco.Negocios
         public DataTable CambioDeudasLP(double dblDeudasVencidas, double curDeudasAFecha, bool blnAgrupar, int ClienteId, bool BlnNcrHecha)
         {
 
-            bool botrarmarcadas = false;
             N_CuentaCorrienteClientes mncCuentasCorrientes = new N_CuentaCorrienteClientes();
 
             // Reloads the customer's open debts and replaces the shared table that Save and
@@ -336,8 +331,7 @@ namespace Kiosco.Negocios
                 // After a credit note the existing marks are kept; otherwise every debt starts
                 // unmarked. Both branches return the same table, which is empty when the customer
                 // owes nothing.
-                botrarmarcadas = BlnNcrHecha;
-                if (!(botrarmarcadas))
+                if (!BlnNcrHecha)
                 {
                     IniciarCtasCtesMarcadas();
                     for (int i = 0; i < rowCtaCte.Length; i++)
@@ -422,8 +416,8 @@ namespace Kiosco.Negocios
         #region "Recibos"
         public DataTable GetRecibos(int pClienteId, String pFechaBorrado, string pFechaComprobante)
         {
-            D_Cobros objCobro = new D_Cobros();
-            return objCobro.GetRecibos(pClienteId, pFechaBorrado, pFechaComprobante);
+            D_Cobros objDatos = new D_Cobros();
+            return objDatos.GetRecibos(pClienteId, pFechaBorrado, pFechaComprobante);
         }
         #endregion
     }

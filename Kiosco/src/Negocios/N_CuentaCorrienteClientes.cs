@@ -26,7 +26,7 @@ namespace Kiosco.Negocios
         public void Registrar(int pClienteId, DateTime pFechaRegistro, DateTime pFechaVencimiento, int pCompDocTipo, double pCompDocId, double pDebe, double pHaber, double pSaldoPago)
         {
             string strSql = "";
-            int escalarreturn=0;
+            int intFilasAfectadas=0;
             try
             {
                 // Types above 5 return without writing anything. Registrar2 inserts without this
@@ -56,9 +56,9 @@ namespace Kiosco.Negocios
                         cmd.Parameters.AddWithValue("@pCompDocId", pCompDocId);
                         // strSql is always set at this point, so the update always runs.
                         if (strSql != "")
-                            escalarreturn = cmd.ExecuteNonQuery();
+                            intFilasAfectadas = cmd.ExecuteNonQuery();
                         // Zero affected rows means there is no live row for this document yet.
-                        if (escalarreturn <= 0)
+                        if (intFilasAfectadas <= 0)
                         {
                             strSql = "Insert Into CuentaCorrienteClientes (ClienteId,FechaRegistro,FechaVencimiento,CompDocTipo,CompDocId,Debe,Haber,Saldo) Values (@pClienteId,@pFechaRegistro,@pFechaVencimiento,@pCompDocTipo,@pCompDocId,@pDebe,@pHaber,@pSaldoPago)";
                             cmd.CommandText = strSql;
@@ -137,9 +137,8 @@ namespace Kiosco.Negocios
         {
 
             string strSql;
-            E_Clientes objData = new E_Clientes();
             N_CLientes objPaciente = new N_CLientes();
-            objData = objPaciente.GetOne(pClienteId);
+            E_Clientes objData = objPaciente.GetOne(pClienteId);
             
             // Returns only live rows with a nonzero balance and drops rows of deleted cobros; a
             // cobro with FechaBorrado '01/01/1900' counts as not deleted. Types below 10 join

@@ -36,13 +36,11 @@ namespace Kiosco.Negocios
         public int Add(E_Empresa item)
         {
             Kiosco.Datos.D_Empresas d_oP;
-            int iResult;
 
             try
             {
                 d_oP = new Kiosco.Datos.D_Empresas();
-                iResult = d_oP.Add(item);
-                return iResult;
+                return d_oP.Add(item);
             }
             finally
             {

@@ -33,13 +33,11 @@ namespace Kiosco.Negocios
         {
 
             D_Especialidades d_oP;
-            int iResult;
 
             try
             {
                 d_oP = new D_Especialidades();
-                iResult = d_oP.Add(item);
-                return iResult;
+                return d_oP.Add(item);
             }
             finally
             {

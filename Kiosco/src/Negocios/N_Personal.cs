@@ -103,12 +103,12 @@ namespace Kiosco.Negocios
             string strSql;
             int intPersonalId = 0;
             strSql = "select id from Personal";
-            DataTable dtPlazo = objBD.GetDTLite(strSql);
-            // rowPlazo is only used to test for rows; the loop walks dtPlazo itself.
-            DataRow[] rowPlazo = dtPlazo.Select(null, null, DataViewRowState.CurrentRows);
-            if (rowPlazo.Length > 0)
+            DataTable dtPersonal = objBD.GetDTLite(strSql);
+            // rowPersonal is only used to test for rows; the loop walks dtPersonal itself.
+            DataRow[] rowPersonal = dtPersonal.Select(null, null, DataViewRowState.CurrentRows);
+            if (rowPersonal.Length > 0)
             {
-                foreach (DataRow item in dtPlazo.Rows)
+                foreach (DataRow item in dtPersonal.Rows)
                 {
                     // Each row overwrites the previous id, so only the final one is returned.
                     intPersonalId = Convert.ToInt32(item["id"]);

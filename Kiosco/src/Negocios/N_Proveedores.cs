@@ -79,12 +79,12 @@ namespace Kiosco.Negocios
             string strSql;
             int intProveedorId = 0;
             strSql = "select id from proveedores";
-            DataTable dtPlazo = objBD.GetDTLite(strSql);
-            DataRow[] rowPlazo = dtPlazo.Select(null, null, DataViewRowState.CurrentRows);
-            if (rowPlazo.Length > 0)
+            DataTable dtProveedores = objBD.GetDTLite(strSql);
+            DataRow[] rowProveedores = dtProveedores.Select(null, null, DataViewRowState.CurrentRows);
+            if (rowProveedores.Length > 0)
             {
                 // Each row overwrites the previous id, so only the final assignment is kept.
-                foreach (DataRow item in dtPlazo.Rows)
+                foreach (DataRow item in dtProveedores.Rows)
                 {
                     intProveedorId = Convert.ToInt32(item["id"]);
                 }

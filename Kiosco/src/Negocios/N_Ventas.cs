@@ -29,7 +29,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception ex)
             {
-                throw (ex);
+                throw ex;
             }
             finally
             {
@@ -46,7 +46,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception ex)
             {
-                throw (ex);
+                throw ex;
             }
             finally
             {

@@ -30,7 +30,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception ex)
             {
-                throw (ex);
+                throw ex;
             }
             finally
             {
@@ -47,7 +47,7 @@ namespace Kiosco.Negocios
             }
             catch (Exception ex)
             {
-                throw (ex);
+                throw ex;
             }
             finally
             {

@@ -59,7 +59,7 @@ namespace Kiosco.Negocios
         {
             DateTime FechaFrom;
             DateTime FechaTo;
-            string SqlCadenaBorrar = "";
+            string SqlCadena = "";
             string vDesde = "";
             string vHasta = "";
 
@@ -76,12 +76,12 @@ namespace Kiosco.Negocios
             vDesde = "'" + fecha1Separada[2] + "-" + fecha1Separada[1] + "-" + fecha1Separada[0] + " 00:00:00'";
             vHasta = "'" + fecha2Separada[2] + "-" + fecha2Separada[1] + "-" + fecha2Separada[0] + " 00:00:00'";
 
-            SqlCadenaBorrar = "Delete from VentasIva where Fecha >= " + vDesde + " and Fecha < " + vHasta + " ";
-            objBD.SQLExecuteLite(SqlCadenaBorrar);
+            SqlCadena = "Delete from VentasIva where Fecha >= " + vDesde + " and Fecha < " + vHasta + " ";
+            objBD.SQLExecuteLite(SqlCadena);
 
 
             // Voucher type 3 is excluded, and each sale gives one row.
-            SqlCadenaBorrar = @"INSERT INTO Ventasiva  (fecha,num_cpbte,tipo,num_cpbte,clienteid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,deb_fiscal,total)
+            SqlCadena = @"INSERT INTO Ventasiva  (fecha,num_cpbte,tipo,num_cpbte,clienteid,cuit,neto,iva,iva_recar,concnograv,op_exen,percepcion,deb_fiscal,total)
             SELECT 
             fechacomprobante as fecha ,
             c.numero as num_cpbte,
@@ -102,7 +102,7 @@ namespace Kiosco.Negocios
             inner join comprobantesdocumentos cd on cd.id=c.comprobantetipo
             inner join clientes p on p.id=c.clienteid 
             where fechacomprobante >= " + vDesde + " and fechacomprobante < " + vHasta + " and comprobantetipo<> 3 group by c.id";
-            objBD.SQLExecuteLite(SqlCadenaBorrar);
+            objBD.SQLExecuteLite(SqlCadena);
         }
 
     }
